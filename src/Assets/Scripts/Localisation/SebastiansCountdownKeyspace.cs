@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class SebastiansCountdownKeyspace : LocalisationKeyspace<SebastiansCountdownKeys> { }

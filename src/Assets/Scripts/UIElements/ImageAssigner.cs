@@ -1,0 +1,7 @@
+using UnityEngine.UI;
+
+namespace RandomImageAssignerTool{
+    public class ImageAssigner : Assigner<Image>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace RandomImageAssignerTool {
+    public class RawImageAssigner : Assigner<RawImage> {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace RandomImageAssignerTool {
+    public class SpriteRendererAssigner : Assigner<SpriteRenderer>{
+    }
+}
