@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using UnityEngine.UI;
-using FBControl;
+using static FBControl;
 
 public class FriendsList : MonoBehaviour 
 {

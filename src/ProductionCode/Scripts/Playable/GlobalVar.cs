@@ -3,36 +3,12 @@ using UnityEngine;
 
 public static partial class GlobalVar
 {
-    public const int ACHIEVMENT_DROP_THE_PINECONES_LIMIT = 15;
-    public const int POINTS_FOR_SIDE_EFFECT = 20;
 
     //targets name line
-    public static string[] TASKS_STRING;
     //current target
-    public static string task_string;
 
-    public static byte gridHeight;
-    public static byte gridWidth;
-    public static byte moves;
-    public static byte goal; //0 - CLOVER, //1 - FROZEN, //2 - PINECONES
-    public static bool isGrayscale;
-    public static int averagePointsPerMove;
 
-    public static int level;
-    public static byte numberOfColors;
-    public static List<Vector2> holes;
-    public static List<ColoredField> coloredFields;
-    public static List<Vector3> initialPineconesPositions;
-    public static List<Vector2> pineconesPointsGenerator;
-    public static List<Vector2> frozenItems;
-    public static List<Vector3> mudItems;
-    public static List<Vector2> emptyFields;
-    public static List<Vector3> stumps;
-    public static List<Vector3> stonedClovers;
-    public static List<Vector3> orderedClovers; //coordinates and color index;
-    public static List<Vector3> ordersToCollect;
 
-    public static List<TableInitialiser> tableInitialisers;
     
     private static void CreateLevelsInfoFrom1To15()
     {

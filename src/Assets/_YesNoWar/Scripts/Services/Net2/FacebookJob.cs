@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using ParseBridge;
+using static ParseBridge;
 using System.Collections.Generic;
 
 
