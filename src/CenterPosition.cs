@@ -1,4 +1,3 @@
-using Dbg = UnityEngine.Debug;
 using UnityEngine;
 
 public class CenterPosition : MonoBehaviour {

@@ -1,6 +1,42 @@
-// Stand-in for DarkTonic.MasterAudio: records what plays, mutes and unmutes.
-using System;
+// Stand-in for DarkTonic.MasterAudio: records what plays, stops, mutes and unmutes.
+using System.Collections.Generic;
+
 namespace DarkTonic.MasterAudio
 {
-    public class MasterAudio { }
+    public class MasterAudio
+    {
+        // Each sound played, as "group" or "group/variation", in order.
+        public static readonly List<string> Played = new List<string>();
+        public static readonly List<string> Stopped = new List<string>();
+        public static readonly HashSet<string> MutedPlaylists = new HashSet<string>();
+        // Sound effects muted (the whole mixer); sounds asked for while muted are not played.
+        public static bool MixerMuted;
+
+        public static void PlaySound(string sType)
+        {
+            if (!MixerMuted)
+                Played.Add(sType);
+        }
+
+        public static void PlaySound(string sType, float volumePercentage, float? pitch, float delaySoundTime, string variationName)
+        {
+            if (!MixerMuted)
+                Played.Add(variationName == null ? sType : sType + "/" + variationName);
+        }
+
+        public static void StopAllOfSound(string sType)
+        {
+            Stopped.Add(sType);
+        }
+
+        public static void MutePlaylist(string playlistControllerName)
+        {
+            MutedPlaylists.Add(playlistControllerName);
+        }
+
+        public static void UnmutePlaylist(string playlistControllerName)
+        {
+            MutedPlaylists.Remove(playlistControllerName);
+        }
+    }
 }

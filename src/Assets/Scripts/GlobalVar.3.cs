@@ -9,7 +9,7 @@ public static partial class GlobalVar
         level = 121;
         
         numberOfColors = 4;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = POINTS_FOR_SIDE_EFFECT;
         gridWidth = 8;
@@ -55,7 +55,7 @@ public static partial class GlobalVar
         level = 122;
 
         numberOfColors = 4;
-        goal = 3.0f;
+        goal = 3;
         task_string = TASKS_STRING[(int)goal];
         moves = START_ENABLING_CLOVER_GIFT_TUTORIAL_ON_LEVEL;
         gridWidth = 8;
@@ -120,7 +120,7 @@ public static partial class GlobalVar
         level = 123;
 
         numberOfColors = 4;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 28;
         gridWidth = 8;
@@ -171,7 +171,7 @@ public static partial class GlobalVar
         level = 124;
 
         numberOfColors = 5;
-        goal = 2.0f;
+        goal = 2;
         task_string = TASKS_STRING[(int)goal];
         moves = IS_SPECIAL_BLOCKER_THREE_LAYERS;
 
@@ -222,7 +222,7 @@ public static partial class GlobalVar
         level = 125;
 
         numberOfColors = 4;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 26;
         gridWidth = 8;
@@ -264,7 +264,7 @@ public static partial class GlobalVar
         level = 126;
 
         numberOfColors = 5;
-        goal = 3.0f;
+        goal = 3;
         task_string = TASKS_STRING[(int)goal];
         moves = 26;
         gridWidth = 7;
@@ -320,7 +320,7 @@ public static partial class GlobalVar
         level = 127;
 
         numberOfColors = 4;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 24;
         gridWidth = 8;
@@ -343,7 +343,7 @@ public static partial class GlobalVar
         level = 128;
         
         numberOfColors = 4;
-        goal = 0.0f;
+        goal = 0;
         task_string = TASKS_STRING[(int)goal];
         moves = POINTS_FOR_SIDE_EFFECT;
         gridWidth = 8;
@@ -409,7 +409,7 @@ public static partial class GlobalVar
         level = 129;
 
         numberOfColors = 4;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 35;
         gridWidth = 8;
@@ -445,7 +445,7 @@ public static partial class GlobalVar
         level = 130;
 
         numberOfColors = 6;
-        goal = 2.0f;
+        goal = 2;
         task_string = TASKS_STRING[(int)goal];
         moves = IS_SPECIAL_T;
 
@@ -482,7 +482,7 @@ public static partial class GlobalVar
         level = 131;
 
         numberOfColors = 5;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 25;
         gridWidth = 8;
@@ -522,7 +522,7 @@ public static partial class GlobalVar
         level = 132;
 
         numberOfColors = 6;
-        goal = 3.0f;
+        goal = 3;
         task_string = TASKS_STRING[(int)goal];
         moves = 25;
         gridWidth = 8;
@@ -609,7 +609,7 @@ public static partial class GlobalVar
         level = 133;
 
         numberOfColors = 6;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 22;
         gridWidth = 8;
@@ -660,7 +660,7 @@ public static partial class GlobalVar
         level = 134;
 
         numberOfColors = 5;
-        goal = 0.0f;
+        goal = 0;
         task_string = TASKS_STRING[(int)goal];
         moves = 25;
         gridWidth = 8;
@@ -706,7 +706,7 @@ public static partial class GlobalVar
         level = 135;
 
         numberOfColors = 6;
-        goal = 4.0f;
+        goal = 4;
         task_string = TASKS_STRING[(int)goal];
         moves = 17;
         gridWidth = 8;

@@ -45,7 +45,7 @@ namespace TOT.Effects
 			foreach (ICard icard in _cards) {
 				icard.IsAnimating = false;
 				ICard card = icard;
-				Mask m = card.Mask;
+				var m = card.Mask;
 				m.GameObject.SetActive (true);
 				m.Image.material = maskMaterial;
 
@@ -60,7 +60,7 @@ namespace TOT.Effects
 				foreach (ICard icard in _cards) {
 					icard.IsAnimating = false;
 					ICard card = icard;
-					Mask m = card.Mask;
+					var m = card.Mask;
 					m.GameObject.SetActive (false);
 					m.Image.material = m.Image.defaultMaterial;
 					m.Transform.FindChild ("Glow").GetComponent<Image> ().enabled = true;

@@ -19,7 +19,7 @@ public class FacebookRequest
 		Value = value;
 	}
 
-	public FacebookRequest(FacebookRequestType requestType, string friendID, object value) : this(friendID + "-" + System.DateTime.UtcNow, requestType, friendID, value)
+	public FacebookRequest(FacebookRequestType requestType, string friendID, object value = null) : this(friendID + "-" + System.DateTime.UtcNow, requestType, friendID, value)
 	{
 	}
 }

@@ -261,7 +261,7 @@ namespace TOT
       Action RepeatAnimation = null;
       RepeatAnimation = () =>
       {
-        LTDescr descr = LeanTween.descr;
+        LTDescr descr = null;
         LeanTweenType easeType = LeanTweenType.easeInOutSine;
         descr = LeanTween.rotateAroundLocal(gameObject, new Vector3(1f, 1f, 0.5f), 20f, 0.5f).setEase(easeType).setLoopPingPong().setRepeat(2).setOnComplete(() =>
         {

@@ -207,14 +207,14 @@ public class WindowsManager : MonoBehaviour
     /// </summary>
     /// <param name="type">Window type to open</param>
     /// <param name="showOverlay">Show overlay component when opening wanted window</param>
-    public static void CloseThanOpenWindow(WindowType type, bool showOverlay, bool closeButtonEnabled = true, bool animateOutro = true)
+    public static void CloseThanOpenWindow(WindowType type, bool showOverlay = true, bool closeButtonEnabled = true, bool animateOutro = true, bool skipAnimations = false, bool destroyWindow = true, bool forceUpdate = false)
     {
         if (Instance == null)
             return;
 
         if (Instance.currentWindow != null)
         {
-            Instance.XButton(animateOutro, false, () =>
+            Instance.XButton(animateOutro && !skipAnimations, false, () =>
             {
                 Instance._OpenWindow(type, showOverlay, closeButtonEnabled);
             });
@@ -247,20 +247,21 @@ public class WindowsManager : MonoBehaviour
         }
     }
 
-    public static void OpenWindow(WindowType type, bool showOverlay, bool closeButtonEnabled = true)
+    public static void OpenWindow(WindowType type, bool showOverlay = true, bool closeButtonEnabled = true, bool enableBackKeyListener = true)
     {
         if (Instance == null)
             return;
+        GlobalVar.backKeyPressHandler.isKeyActive = enableBackKeyListener;
 
         Instance._OpenWindow(type, showOverlay, closeButtonEnabled);
     }
 
-    public static void CloseWindow(bool animate = true, bool callOnWindowClosedHandlers = true)
+    public static void CloseWindow(bool animate = true, bool callOnWindowClosedHandlers = true, bool skipAnimations = false, bool destroyWindow = true)
     {
         if (Instance == null)
             return;
 
-        Instance.XButton(animate, callOnWindowClosedHandlers);
+        Instance.XButton(animate && !skipAnimations, callOnWindowClosedHandlers);
     }
 
     public static void UpdateLayer(int layerNumber = -1)
@@ -348,7 +349,7 @@ public class WindowsManager : MonoBehaviour
         }
     }
 
-    public static void PlayAnimation(string animationKey, Spine.AnimationState.StartEndDelegate callback)
+    public static void PlayAnimation(string animationKey, Spine.AnimationState.StartEndDelegate callback = null)
     {
         if (Instance != null)
             Instance._PlayAnimation(animationKey, callback);

@@ -36,7 +36,7 @@ public class AnimationGroup : MonoBehaviour
         }
     }
 
-	public void PlayAnimation(string animationName, bool loop, bool ignoreDelay, bool setInitialPosition, Spine.AnimationState.StartEndDelegate callback = null, 
+	public void PlayAnimation(string animationName, bool loop = false, bool ignoreDelay = false, bool setInitialPosition = false, Spine.AnimationState.StartEndDelegate callback = null, 
 		List<string> callbackObjectsNames = null, bool ignoreIfAlreadySet = false)
     {
         StartCoroutine(PlayAnimationCoroutine(animationName, loop, ignoreDelay, setInitialPosition, callback, callbackObjectsNames, ignoreIfAlreadySet));

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using SmartLocalization;
 using Parse;
-using GameBase;
 
 public static partial class GlobalVar
 {

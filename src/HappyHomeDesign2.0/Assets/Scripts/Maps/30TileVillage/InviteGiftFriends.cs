@@ -38,7 +38,7 @@ public class InviteGiftFriends : WindowContent, WindowWithTabs
     FriendsList sendGiftFriendsList;
 
     TextMesh giftsCount;
-    Animation zeroGiftsAnim;
+    UnityEngine.Animation zeroGiftsAnim;
     int giftID;
     Transform giftInfoTransform;
     bool giftWindowClosed;
@@ -77,7 +77,7 @@ public class InviteGiftFriends : WindowContent, WindowWithTabs
         this.giftInfoTransform = this.sendGiftPanel.transform.GetChild("GiftInfo");
         this.giftInfoTransform.gameObject.SetActive(false);
         this.giftsCount = this.sendGiftPanel.transform.GetChild("GiftsLeftText").GetComponent<TextMesh>();
-        this.zeroGiftsAnim = this.giftsCount.transform.parent.GetComponent<Animation>();
+        this.zeroGiftsAnim = this.giftsCount.transform.parent.GetComponent<UnityEngine.Animation>();
 
         if (FBControl.Instance.IsLoggedIn())
         {

@@ -1,0 +1,5 @@
+public enum FriendsRequestType
+{
+    CloverFriends,
+    InvitableFriends
+}

@@ -1,0 +1,5 @@
+public enum JobTerminationCode
+{
+    Success,
+    Failure
+}

@@ -1,0 +1,6 @@
+public enum FriendsListDataType
+{
+    CloverFriends,
+    InvitableFriends,
+    Both
+}

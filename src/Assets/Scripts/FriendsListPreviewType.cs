@@ -1,0 +1,6 @@
+public enum FriendsListPreviewType
+{
+    SingleRow,
+    CompactTwoRows,
+    LargeNumberedList
+}

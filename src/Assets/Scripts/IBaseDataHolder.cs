@@ -1,0 +1,5 @@
+public interface IBaseDataHolder<T>
+{
+    void Store(T t);
+    void CopyValues(ref T t);
+}

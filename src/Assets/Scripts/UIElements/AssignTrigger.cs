@@ -1,0 +1,8 @@
+namespace RandomImageAssignerTool
+{
+    public enum AssignTrigger
+    {
+        Start,
+        OnEnable
+    }
+}

@@ -1,0 +1,2 @@
+public delegate void OnFadeIn();
+public delegate void OnFadeOut();

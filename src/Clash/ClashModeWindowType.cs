@@ -1,0 +1,9 @@
+public enum ClashModeWindowType
+{
+	LevelPassed,
+	MissionSuccessfull,
+	EnterBombedLevel,
+	ClashMenu,
+	BuyDefusers,
+	BombAgain
+}

@@ -1,0 +1,2 @@
+// The namespace that ClashModeWindow imports; nothing is declared in it.
+namespace LoadingScreen { }

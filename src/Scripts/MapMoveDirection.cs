@@ -1,0 +1,7 @@
+public enum MapMoveDirection
+{
+	Up,
+	Down,
+	Left,
+	Right
+}

@@ -1,0 +1,2 @@
+// The namespace that PostFailed and NoMoreLivesUI import; nothing is declared in it.
+namespace Activities { }

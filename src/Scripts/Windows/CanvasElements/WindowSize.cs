@@ -1,0 +1,6 @@
+public enum WindowSize
+{
+    Small,
+    Tall,
+    Big
+}

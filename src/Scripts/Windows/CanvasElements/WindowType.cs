@@ -1,0 +1,22 @@
+public enum WindowType
+{
+    Settings,
+    Store,
+    Messages,
+    Credits,
+    InviteOrGiftFriends,
+    DisconnectedFromInternet,
+    SynchronizationError,
+    NoVideoAvailable,
+    FreeCoinsAwait,
+    LikeUsWindow,
+    AdSubscribeToCPWindow,
+    AdsWindow,
+    BoosterUnlocked,
+    InLevelPurchaseCharms,
+    SebastianSuperSpinCountdown,
+    SendGiftsLimit,
+    SendLivesLimit,
+    BonusGameCongratulationsWindow,
+    SpinTheWheelCongratulationsWindow
+}

@@ -1,0 +1,4 @@
+public interface WindowWithTabs
+{
+    void SetActiveTab(WindowType type);
+}
