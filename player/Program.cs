@@ -21,8 +21,14 @@ public static class Program
                 case "--data": Engine.PersistentDataPath = value; break;
                 case "--server": Parse.ParseStandIn.StoreFolder = value; break;
                 case "--seed": Engine.Seed = int.Parse(value); break;
-                case "--fb-user": Facebook.Unity.FBStandIn.SetAccount(value); break;
-                case "--fb-friends": Facebook.Unity.FBStandIn.SetFriends(value); break;
+                case "--fb-user":
+                    Facebook.Unity.FBStandIn.UserId = value.Split(':')[0];
+                    Facebook.Unity.FBStandIn.UserName = value.Split(':').Last();
+                    break;
+                case "--fb-friends":
+                    foreach (string friend in value.Split(','))
+                        Facebook.Unity.FBStandIn.Friends.Add(new Facebook.Unity.FBStandIn.Friend(friend.Split(':')[0], friend.Split(':').Last()));
+                    break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }

@@ -180,19 +180,7 @@ namespace Facebook.Unity
                 SdkDriver.Later(() => onInitComplete());
         }
 
-        public static void ActivateApp() { }
-
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
-        {
-            LogIn(permissions, callback);
-        }
-
-        public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
-        {
-            LogIn(permissions, callback);
-        }
-
-        static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             LoginResult result;
             if (string.IsNullOrEmpty(FBStandIn.UserId))

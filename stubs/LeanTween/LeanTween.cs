@@ -136,11 +136,6 @@ public static class LeanTween
                 tween.cancel();
     }
 
-    public static bool isTweening(GameObject gameObject)
-    {
-        return tweens.Exists(t => t.trans == gameObject && !t.done);
-    }
-
     public static LTDescr move(GameObject gameObject, Vector3 to, float time)
     {
         Transform t = gameObject.transform;

@@ -90,7 +90,6 @@ namespace Spine
         // The slots the scene gave this skeleton (none unless named there).
         public List<Slot> slots = new List<Slot>();
         public float R = 1, G = 1, B = 1, A = 1;
-        public bool FlipX, FlipY;
 
         public Skin Skin { get; private set; }
 

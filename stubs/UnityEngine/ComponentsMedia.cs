@@ -12,39 +12,43 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
-        public float pitch = 1f;
-        public bool mute;
-        public bool loop;
-        bool playing;
+        AudioClip playing;
         float startTime;
 
-        public bool isPlaying => playing && (loop || (clip != null && Time.time < startTime + clip.length / Math.Abs(pitch)));
+        public bool isPlaying => playing != null && Time.time < startTime + playing.length;
 
-        public void Play() { playing = true; startTime = Time.time; }
-        public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
+        public void Play() { playing = clip; startTime = Time.time; }
     }
 
     public class AudioListener : Behaviour { }
 
+    // A looping system plays until stopped; a one-shot plays for its duration and its particles' lifetime.
     public class ParticleSystem : Component
     {
         public bool loop = true;
         public float duration = 5f;
         public float startLifetime = 5f;
         public int maxParticles = 1000;
-        bool playing, paused;
+        bool playing;
         float startTime;
 
-        public bool isPlaying => playing && !paused && (loop || Time.time < startTime + duration + startLifetime);
-        public bool isPaused => playing && paused;
-        public bool isStopped => !isPlaying && !isPaused;
+        public bool isPlaying => playing && (loop || Time.time < startTime + duration + startLifetime);
+        public bool isStopped => !isPlaying;
 
-        public void Play() { if (!paused || !playing) startTime = Time.time; playing = true; paused = false; }
-        public void Pause() { if (isPlaying) paused = true; }
-        public void Stop() { playing = false; paused = false; }
-        public void Clear() { }
+        // Like Unity, the systems below this one play and stop with it.
+        public void Play()
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>())
+            {
+                ps.playing = true;
+                ps.startTime = Time.time;
+            }
+        }
+
+        public void Stop()
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.playing = false;
+        }
     }
 
     public struct AnimatorStateInfo
@@ -79,10 +83,10 @@ namespace UnityEngine
             stateTime = Time.time - normalizedTime * stateLength;
         }
 
-        public void SetBool(string name, bool value) { (bools ?? (bools = new Dictionary<string, bool>()))[name] = value; }
+        // Written as new collections, never changed in place, so a copy made by Instantiate keeps its own values.
+        public void SetBool(string name, bool value) { bools = new Dictionary<string, bool>(bools ?? new Dictionary<string, bool>()) { [name] = value }; }
         public bool GetBool(string name) { bool b; return bools != null && bools.TryGetValue(name, out b) && b; }
-        public void SetTrigger(string name) { (triggers ?? (triggers = new HashSet<string>())).Add(name); }
-        public void ResetTrigger(string name) { triggers?.Remove(name); }
+        public void SetTrigger(string name) { triggers = new HashSet<string>(triggers ?? new HashSet<string>()) { name }; }
 
         // Playback is the editor's recorder mode; normal play goes on.
         public void StopPlayback() { }
@@ -115,7 +119,5 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsPlaying(string name) => isPlaying && playing == name;
-        public void Stop() { playing = null; }
     }
 }

@@ -618,11 +618,14 @@ namespace UnityEngine
             invokes.Clear();
             destroyQueue.Clear();
             loads.Clear();
+            Resources.loaded.Clear();
             Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             fixedTime = 0f;
             QuitRequested = false;
+            Screen.width = 480;
+            Screen.height = 854;
             Application.loadedLevel = 0;
             Application.loadedLevelName = "";
             ResetInput();

@@ -79,7 +79,7 @@ namespace UnityEngine
             get
             {
                 Camera[] all = Engine.LiveComponents<Camera>().Where(c => c.enabled).ToArray();
-                return all.FirstOrDefault(c => c.gameObject.tag == "MainCamera");
+                return all.FirstOrDefault(c => c.gameObject.tag == "MainCamera") ?? all.FirstOrDefault();
             }
         }
         public static Camera current => currentCamera ?? main;

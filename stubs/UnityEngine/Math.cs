@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: value types (vectors, colours, quaternions, rects) and Mathf.
+// Stand-in for the Unity engine: TextAnchor (where TextMesh and UI text sit in their box).
 using System;
 
 namespace UnityEngine

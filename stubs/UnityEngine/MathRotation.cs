@@ -65,30 +65,6 @@ namespace UnityEngine
             return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float d = Dot(a, b);
-            if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-            if (d > 0.9995f) return Lerp(a, b, t);
-            double th = Math.Acos(d), s = Math.Sin(th);
-            float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
-
-        static Quaternion Normalize(Quaternion q)
-        {
-            float m = (float)Math.Sqrt(Dot(q, q));
-            return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -175,20 +151,5 @@ namespace UnityEngine
             return r;
         }
 
-        public Vector3 MultiplyPoint(Vector3 v)
-        {
-            Vector3 r = MultiplyPoint3x4(v);
-            float w = this[3, 0] * v.x + this[3, 1] * v.y + this[3, 2] * v.z + this[3, 3];
-            return w != 0f && w != 1f ? r / w : r;
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 v) => MultiplyVector(v) + new Vector3(this[0, 3], this[1, 3], this[2, 3]);
-
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(this[0, 0] * v.x + this[0, 1] * v.y + this[0, 2] * v.z,
-                this[1, 0] * v.x + this[1, 1] * v.y + this[1, 2] * v.z,
-                this[2, 0] * v.x + this[2, 1] * v.y + this[2, 2] * v.z);
-        }
     }
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public class Resources
     {
-        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         static readonly Type[] placeholders = { typeof(Sprite), typeof(Texture2D), typeof(Texture), typeof(AudioClip), typeof(Material) };
 
         public static Object Load(string path) => Load(path, typeof(Object));

@@ -32,8 +32,10 @@ public class EndGame : MonoBehaviour
 
     void Start()
     {
-        GlobalVar.GetChild(transform, "PriceText").GetComponent<TextMesh>().text = GlobalPrices.keepPlayingPrice.ToString();
-        GlobalVar.GetChild(transform, "PriceText").gameObject.SetActive(!onPurposeEndLevel);
+        // the lose-life warning has no price
+        Transform price = GlobalVar.GetChild(transform, "PriceText");
+        if (price != null)
+            price.GetComponent<TextMesh>().text = GlobalPrices.keepPlayingPrice.ToString();
         GlobalVar.backKeyPressHandler.PushListener(BackKey, BackKeyPressHandler.State.Window);
         GetComponent<AnimationGroup>().PlayAnimation("Intro", false, true, true);
     }

@@ -16,13 +16,20 @@ public class CloversPool : MonoBehaviour {
 	private static CloversPool Instance {
 		get {
 			if (instance == null) {
-				GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("CloversPool"));
-				instance = go.GetComponent<CloversPool>();
-				DontDestroyOnLoad(go);
-				pooled.Clear();
+				Instantiate(Resources.Load<GameObject>("CloversPool"));
 			}
 			return instance;
 		}
+	}
+
+	void Awake() {
+		if (instance != null) {
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+		pooled.Clear();
 	}
 
 	public static Clover GetClover(bool forceInstantiate) {

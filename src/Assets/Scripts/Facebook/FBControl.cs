@@ -36,7 +36,22 @@ public class FBControl : MonoBehaviour
     public Texture2D SebastianImage;
 
     // The game characters that send requests to the player (GlobalVar.SendFBrequestToMyself).
-    public List<Friend> ImaginaryFriends;
+    public List<Friend> ImaginaryFriends
+    {
+        get
+        {
+            if (imaginaryFriends == null)
+            {
+                imaginaryFriends = new List<Friend>
+                {
+                    new Friend("Twitchy", "Twitchy", string.Empty, "Twitchy", null, TwitchyImage),
+                    new Friend("Kangaroo", "Kangaroo", string.Empty, "Kangaroo", null, KangarooImage),
+                    new Friend("Sebastian", "Sebastian", string.Empty, "Sebastian", null, SebastianImage)
+                };
+            }
+            return imaginaryFriends;
+        }
+    }
     public string userName;
 
     public event Action<bool> OnFacebookLogInOut;
@@ -45,6 +60,7 @@ public class FBControl : MonoBehaviour
     Dictionary<FriendsRequestType, FriendsJob> friendsJobs = new Dictionary<FriendsRequestType, FriendsJob>();
     Dictionary<FriendsRequestType, FacebookJob<List<Friend>>.CallbackWithResultDelegate> friendsWaiting = new Dictionary<FriendsRequestType, FacebookJob<List<Friend>>.CallbackWithResultDelegate>();
     Dictionary<FriendsRequestType, List<Friend>> obtainedFriends = new Dictionary<FriendsRequestType, List<Friend>>();
+    List<Friend> imaginaryFriends;
     int requestCount;
 
     void Awake()
@@ -56,13 +72,6 @@ public class FBControl : MonoBehaviour
         }
         Instance = this;
         DontDestroyOnLoad(gameObject);
-
-        ImaginaryFriends = new List<Friend>
-        {
-            new Friend("Twitchy", "Twitchy", string.Empty, "Twitchy", null, TwitchyImage),
-            new Friend("Kangaroo", "Kangaroo", string.Empty, "Kangaroo", null, KangarooImage),
-            new Friend("Sebastian", "Sebastian", string.Empty, "Sebastian", null, SebastianImage)
-        };
 
         if (FB.IsInitialized)
             InitCallback();
@@ -281,13 +290,13 @@ public class FBControl : MonoBehaviour
         catch (Exception e)
         {
             Dbg.LogException(e);
+            pictureObtained(null);
         }
     }
 
     IEnumerator LoadPicture(WWW url, Action<Texture2D> pictureObtained)
     {
         yield return url;
-        if (string.IsNullOrEmpty(url.error))
-            pictureObtained(url.texture);
+        pictureObtained(string.IsNullOrEmpty(url.error) ? url.texture : null);
     }
 }

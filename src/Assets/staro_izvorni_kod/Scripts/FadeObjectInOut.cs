@@ -9,12 +9,17 @@ public class FadeObjectInOut : MonoBehaviour
 	public Action OnFadeIn;
 	public Action OnFadeOut;
 
-	private float alpha = 0f;
+	private float alpha = 1f;
 	private int direction = 0;
 
 	public void StartIn()
 	{
-		gameObject.SetActive(true);
+		if (!gameObject.activeSelf)
+		{
+			gameObject.SetActive(true);
+			alpha = 0f;
+			SetAlpha(alpha);
+		}
 		direction = 1;
 	}
 
@@ -22,7 +27,6 @@ public class FadeObjectInOut : MonoBehaviour
 	{
 		if (!gameObject.activeInHierarchy)
 		{
-			alpha = 0f;
 			if (OnFadeOut != null)
 				OnFadeOut();
 			return;

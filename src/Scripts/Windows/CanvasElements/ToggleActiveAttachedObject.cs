@@ -20,7 +20,7 @@ public class ToggleActiveAttachedObject : MonoBehaviour
 
 	public static void SetEnableAttachedObjects(bool enable)
 	{
-		foreach (ToggleActiveAttachedObject attached in attachedObjects)
+		foreach (ToggleActiveAttachedObject attached in attachedObjects.ToArray())
 		{
 			attached.gameObject.SetActive(enable);
 		}

@@ -251,7 +251,7 @@ public class WindowsManager : MonoBehaviour
     {
         if (Instance == null)
             return;
-        GlobalVar.backKeyPressHandler.isKeyActive = enableBackKeyListener;
+        if (!enableBackKeyListener) GlobalVar.backKeyPressHandler.isKeyActive = false;
 
         Instance._OpenWindow(type, showOverlay, closeButtonEnabled);
     }

@@ -1,2 +1,0 @@
-// TEMPORARY shells (owner: social helper). Each type moves to its real file and leaves this one.
-using System;
