@@ -9,12 +9,12 @@ public static class SceneBuilders
 
     public static void RegisterAll()
     {
-        Engine.RegisterScene(GlobalVar.MAIN_MENU_LEVEL_INDEX, FirstScene, () => { });
+        Engine.RegisterScene(GlobalVar.MAIN_MENU_LEVEL_INDEX, FirstScene, MainMenuScene.Build);
         Engine.RegisterScene(2, "TransferToMap", () => TransferScene.Build("Map"));
-        Engine.RegisterScene(3, "Map", () => { });
+        Engine.RegisterScene(3, "Map", MapScene.Build);
         Engine.RegisterScene(4, "TransferToGame", () => TransferScene.Build("Game"));
-        Engine.RegisterScene(5, "Game", () => { });
+        Engine.RegisterScene(5, "Game", GameScene.Build);
         Engine.RegisterScene(6, "TransferToMainMenu", () => TransferScene.Build(FirstScene));
-        Engine.RegisterScene(7, "SpinTheWheelScene", () => { });
+        Engine.RegisterScene(7, "SpinTheWheelScene", SpinTheWheelScene.Build);
     }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class MapScene
+{
+    public static void Build()
+    {
+    }
+}

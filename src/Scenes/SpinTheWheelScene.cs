@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class SpinTheWheelScene
+{
+    public static void Build()
+    {
+    }
+}
