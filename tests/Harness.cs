@@ -13,14 +13,14 @@ public static class Harness
 {
     static bool registered;
 
-    public static string Start(string dataFolder = null, string scene = SceneBuilders.FirstScene)
+    public static string Start(string dataFolder = null, string scene = SceneBuilders.FirstScene, string server = null)
     {
         if (!registered) { SceneBuilders.RegisterAll(); registered = true; }
         Engine.Reset();
         dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "clover-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataFolder);
         Engine.PersistentDataPath = dataFolder;
-        Parse.ParseStandIn.StoreFolder = Path.Combine(dataFolder, "server");
+        Parse.ParseStandIn.StoreFolder = server ?? Path.Combine(dataFolder, "server");
         Engine.LoadScene(scene);
         Engine.Run(0.5f);
         return dataFolder;

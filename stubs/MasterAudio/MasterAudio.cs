@@ -10,7 +10,17 @@ namespace DarkTonic.MasterAudio
         public static readonly List<string> Stopped = new List<string>();
         public static readonly HashSet<string> MutedPlaylists = new HashSet<string>();
         // Sound effects muted (the whole mixer); sounds asked for while muted are not played.
-        public static bool MixerMuted;
+        static bool mixerMuted;
+        public static bool MixerMuted
+        {
+            get { return mixerMuted; }
+            set
+            {
+                if (mixerMuted != value)
+                    UnityEngine.Debug.Log("MasterAudio: sound effects " + (value ? "muted" : "unmuted"));
+                mixerMuted = value;
+            }
+        }
 
         public static void PlaySound(string sType)
         {
@@ -31,12 +41,14 @@ namespace DarkTonic.MasterAudio
 
         public static void MutePlaylist(string playlistControllerName)
         {
-            MutedPlaylists.Add(playlistControllerName);
+            if (MutedPlaylists.Add(playlistControllerName))
+                UnityEngine.Debug.Log("MasterAudio: playlist " + playlistControllerName + " muted");
         }
 
         public static void UnmutePlaylist(string playlistControllerName)
         {
-            MutedPlaylists.Remove(playlistControllerName);
+            if (MutedPlaylists.Remove(playlistControllerName))
+                UnityEngine.Debug.Log("MasterAudio: playlist " + playlistControllerName + " unmuted");
         }
     }
 }

@@ -15,6 +15,14 @@ namespace Parse
         public static string StoreFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".cloverclash", "server");
         static readonly object storeLock = new object();
         static readonly Random random = new Random();
+        // While set (by a test), the server can't be reached: every query and save fails.
+        public static bool Offline;
+
+        static void Reach()
+        {
+            if (Offline)
+                throw new ParseException(ParseException.ErrorCode.ConnectionFailed, "The network connection was lost.");
+        }
 
         // Writes an object straight into the store, as the server's dashboard would (seeding server data).
         public static void Put(string className, string objectId, IDictionary<string, object> fields)
@@ -41,6 +49,7 @@ namespace Parse
 
         internal static Dictionary<string, object> Read(string className, string objectId)
         {
+            Reach();
             string file = FileOf(className, objectId);
             if (string.IsNullOrEmpty(objectId) || !File.Exists(file))
                 return null;
@@ -58,6 +67,7 @@ namespace Parse
 
         internal static List<Dictionary<string, object>> ReadAll(string className)
         {
+            Reach();
             List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
             string dir = Path.Combine(StoreFolder, className);
             if (!Directory.Exists(dir))
@@ -70,6 +80,7 @@ namespace Parse
         // Applies one save: the set values, then the list operations and removals, to the stored row.
         internal static Dictionary<string, object> Save(string className, string objectId, List<KeyValuePair<string, ParseObject.Op>> ops)
         {
+            Reach();
             lock (storeLock)
             {
                 Dictionary<string, object> row;

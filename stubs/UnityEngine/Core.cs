@@ -84,7 +84,9 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parentT is null || transform.parentT.go.activeInHierarchy);
+        // A prefab asset is in no scene: never active in the hierarchy (its components are still found).
+        public bool activeInHierarchy => !isPrefab && activeTree;
+        internal bool activeTree => active && (transform.parentT is null || transform.parentT.go.activeTree);
 
         public void SetActive(bool value)
         {
@@ -105,13 +107,13 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; !(t is null); t = t.parentT)
-                if (t.go.activeInHierarchy) foreach (Component c in t.go.components) if (c is T found) return found;
+                if (t.go.activeTree) foreach (Component c in t.go.components) if (c is T found) return found;
             return default(T);
         }
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) yield break;
+            if (!includeInactive && !activeTree) yield break;
             yield return this;
             foreach (Transform child in transform.children.ToArray())
                 foreach (GameObject g in child.go.Tree(includeInactive)) yield return g;

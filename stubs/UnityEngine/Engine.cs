@@ -361,7 +361,7 @@ namespace UnityEngine
                     ? Delegate.CreateDelegate(x.GetType(), target, x.Method) : x).ToArray());
                 return true;
             }
-            if (v is Array a)
+            if (v is Array a && a.Rank == 1)
             {
                 Array na = Array.CreateInstance(t.GetElementType(), a.Length);
                 map[v] = na;
@@ -571,6 +571,9 @@ namespace UnityEngine
             ResumeCoroutines(Phase.Update);
             RunInvokes();
             Broadcast("LateUpdate", true);
+            foreach (Camera cam in LiveComponents<Camera>().Where(c => c.enabled))
+                foreach (Component c in cam.go.components.ToArray())
+                    if (c is MonoBehaviour mb && mb.enabled && c.started && !c.destroyed) Send(c, "OnPostRender");
             ResumeCoroutines(Phase.EndOfFrame);
             RunDestroyQueue();
             RunLoads();

@@ -82,7 +82,7 @@ namespace UnityEngine
                 return all.FirstOrDefault(c => c.gameObject.tag == "MainCamera") ?? all.FirstOrDefault();
             }
         }
-        public static Camera current => currentCamera ?? main;
+        public static Camera current => currentCamera != null ? currentCamera : main;
         public static void SetupCurrent(Camera cur) => currentCamera = cur;
 
         public float aspect { get { return fixedAspect > 0 ? fixedAspect : (float)Screen.width / Screen.height; } set { fixedAspect = value; } }

@@ -67,7 +67,8 @@ namespace UnityEngine
             }
             if (asset == null && placeholders.Contains(type))
             {
-                asset = (Object)Activator.CreateInstance(type, true);
+                // a picture loaded as a Texture is a Texture2D, as Unity imports it
+                asset = type == typeof(Texture) || type == typeof(Texture2D) ? new Texture2D(4, 4) : (Object)Activator.CreateInstance(type, true);
                 asset.name = Path.GetFileName(path);
             }
             if (asset != null) loaded[key] = asset;

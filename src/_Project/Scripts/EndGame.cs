@@ -119,8 +119,11 @@ public class EndGame : MonoBehaviour
         }
 
         PostFailed postFailed = windowGO.GetComponent<PostFailed>();
+        GlobalVar.isRetryKeyPressed = false;
         postFailed.WindowClosed += () =>
         {
+            if (GlobalVar.isRetryKeyPressed)
+                return;
             LoadingScreenManager.Activate();
             Application.LoadLevel("TransferToMap");
         };

@@ -92,6 +92,8 @@ public class LocalisationController : MonoBehaviour {
             getStringForCurrentLanguage (TaskKeys.Task_CollectClovers.ToString ()),
             getStringForCurrentLanguage (TaskKeys.Task_DestroyRoboclovers.ToString ())
         };
+        if (GlobalVar.tableInitialisers.Count == 0)
+            GlobalVar.createLevelsInfoContainer();
 
         GameObject obj = GameObject.Find("Main Camera");
         if(obj != null) {

@@ -34,7 +34,7 @@ public class LocalNotificationsManager : MonoBehaviour
 
     private void scheduleNotifications()
     {
-        DateTime livesReminder = System.DateTime.MinValue;
+        DateTime livesReminder = System.DateTime.Now;
         DateTime spinReminder = System.DateTime.MinValue;
 
         List<NotificationReminder> reminders = new List<NotificationReminder>();

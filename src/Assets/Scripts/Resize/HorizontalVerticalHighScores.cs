@@ -29,7 +29,8 @@ public class HorizontalVerticalHighScores : MonoBehaviour
 
 		List<int> order = new List<int>();
 		for (int i = 0; i < topFriendsPictures.IDs.Count; i++)
-			order.Add(i);
+			if (topFriendsPictures.IDs.IndexOf(topFriendsPictures.IDs[i]) == i)
+				order.Add(i);
 		order.Sort((a, b) => GetScore(topFriendsPictures, b).CompareTo(GetScore(topFriendsPictures, a)));
 
 		foreach (int i in order)

@@ -146,6 +146,7 @@ public class SettingsUI : MonoBehaviour
 		UpdateToggleButton(musicVolumeAnimation, musicIsOn);
 		GameStateSaver.current.savedProperties.isMusicOn = musicIsOn;
 		SaveLoad.Save();
+		GlobalVar.setMusicAndEffectSounds();
 
         // Restart irish music if TOT was active
         if (musicIsOn && GameIsActive == SettingsType.ActiveTOT)
@@ -170,6 +171,7 @@ public class SettingsUI : MonoBehaviour
 		UpdateToggleButton(soundEffectsAnimation, soundIsOn);
 		GameStateSaver.current.savedProperties.areSoundEfectsOn = soundIsOn;
 		SaveLoad.Save();
+		GlobalVar.setMusicAndEffectSounds();
 	}
 
 	public void LoadHowToPlay()
@@ -271,8 +273,9 @@ public class SettingsUI : MonoBehaviour
 
 	void OutroAnimationEnd(AnimationState state, int trackIndex)
 	{
-		WindowsManager.CloseWindow(false);
+		WindowsManager.CloseWindow(false, false);
 		WindowsManager.OpenWindow(WindowType.Credits);
+		WindowsManager.AttachOnWindowClosedEvent(() => WindowsManager.OpenWindow(WindowType.Settings));
 	}
 
 	public void SetRenderersOrderInLayer(int orderInLayer)

@@ -12,6 +12,8 @@ public class SaveTransformPositions : MonoBehaviour
 
 	private void Start()
 	{
+		saveButton = Instantiate(SaveButtonPrefab).GetComponentInChildren<Button>();
+		saveButton.onClick.AddListener(SavePositions);
 	}
 
 	/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Fades an object (its sprites and texts) in when shown and out before it is hidden.
+// Fades an object (its sprites and texts) in when shown and out to invisible (it stays active for its callers).
 public class FadeObjectInOut : MonoBehaviour
 {
 	public float fadeTime = 0.5f;
@@ -51,7 +51,6 @@ public class FadeObjectInOut : MonoBehaviour
 		else if (direction < 0 && alpha <= 0f)
 		{
 			direction = 0;
-			gameObject.SetActive(false);
 			if (OnFadeOut != null)
 				OnFadeOut();
 		}

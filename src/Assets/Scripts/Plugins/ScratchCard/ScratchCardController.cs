@@ -56,7 +56,8 @@ public class ScratchCardController : MonoBehaviour
     {
         instance.isPlaying = true;
         instance.gameObject.SetActive(true);
-        instance.dealRewards();
+        instance.invokeAutoResetEvent(instance.autoReset);
+        instance.GetComponentInChildren<ScratchCardMasking>().enableInput = true;
     }
 
     public void subscribeToOrientationChangedEvent(Action<bool> handler)

@@ -455,7 +455,7 @@ public class InviteGiftFriends : WindowContent, WindowWithTabs
         Text giftDesc = this.sendGiftPanel.transform.GetChild("GiftDescription").GetComponent<Text>();
 
         if (giftID >= this.GiftData.Count || giftID < 0)
-            giftID = 0;
+            this.giftID = giftID = 0;
 
         giftImage.texture = this.GiftData.Find(x => x.ID == giftID).Image;
         giftName.text = LocalisationController.getStringForCurrentLanguage(DailyGiftKeys.DailyGift_GiftTitle.ToString() + giftID);

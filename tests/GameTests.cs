@@ -1,0 +1,335 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+    // Opens level `number` straight in the Game scene (as the map does after GlobalVar.levelInit) and presses Play.
+    static Board Play(int number, int levelsDone)
+    {
+        Open(number, levelsDone);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        return Object.FindObjectOfType<Board>();
+    }
+
+    static void Open(int number, int levelsDone, int gold = 0)
+    {
+        if (GlobalVar.tableInitialisers.Count == 0)
+        {
+            GlobalVar.TASKS_STRING = Enumerable.Range(0, 6).Select(i => "task " + i).ToArray();
+            GlobalVar.createLevelsInfoContainer();
+        }
+        GameStateSaver.current = new GameStateSaver();
+        for (int i = 0; i < levelsDone; i++)
+            GameStateSaver.current.savedProperties.scoresByLevel.Add(1);
+        GameStateSaver.current.savedProperties.cloverGold = gold;
+        GlobalVar.levelInit(number - 1);
+        Harness.Start(scene: "Game");
+        Engine.Run(1f);
+    }
+
+    static bool Plain(Clover c) => c != null && c.isSpecial == 0 && c.isBomb == 0;
+
+    // A path of n same-coloured neighbouring plain clovers on the board.
+    static List<Clover> Chain(Board board, int n)
+    {
+        foreach (Clover start in board.cloverMatrix)
+        {
+            if (!Plain(start)) continue;
+            List<Clover> path = Extend(new List<Clover> { start }, n);
+            if (path != null) return path;
+        }
+        return null;
+    }
+
+    static List<Clover> Extend(List<Clover> path, int n)
+    {
+        if (path.Count == n) return path;
+        foreach (Clover next in path.Last().neighbours.Where(c => Plain(c) && c.color == path[0].color && !path.Contains(c)))
+        {
+            List<Clover> found = Extend(path.Concat(new[] { next }).ToList(), n);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    // k plain clovers side by side in one row, recoloured blue (as a coloured field recolours them).
+    static List<Clover> Row(Board board, int k)
+    {
+        for (int y = 0; y < board.cloverMatrix.GetLength(1); y++)
+            for (int x = 0; x + k <= board.cloverMatrix.GetLength(0); x++)
+            {
+                List<Clover> row = Enumerable.Range(x, k).Select(i => board.cloverMatrix[i, y]).ToList();
+                if (row.All(Plain))
+                {
+                    row.ForEach(c => c.changeColor(1));
+                    return row;
+                }
+            }
+        return null;
+    }
+
+    static void Swipe(List<Clover> clovers)
+    {
+        Harness.Drag(clovers.Select(c => (Vector2)c.transform.position).ToArray());
+        Engine.Run(3f);
+    }
+
+    [Fact]
+    public void FromTheMainMenuLevelSevensMarkerOpensTheGameWhereAThreeChainClearsScoresSixtyAndTakesAMove()
+    {
+        GameStateSaver.current = new GameStateSaver();
+        for (int i = 0; i < 6; i++)
+            GameStateSaver.current.savedProperties.scoresByLevel.Add(1);
+        Harness.Start();
+        Engine.Run(1f);
+        if (Harness.Find("CloseButton") != null)
+            Harness.Click("CloseButton");
+        Engine.Run(2f);
+        Harness.Click("PlayButton");
+        Engine.Run(3f);
+        Harness.Click("LevelPoint7");
+        Engine.Run(4f);
+        Assert.Equal("Game", Application.loadedLevelName);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        Board board = Object.FindObjectOfType<Board>();
+        int moves = board.movesLeft;
+        List<Clover> chain = Chain(board, 3) ?? Row(board, 3);
+
+        Swipe(chain);
+
+        Assert.Equal(7, GlobalVar.level);
+        Assert.Equal(60, GameUI.instance.score);
+        Assert.Equal(moves - 1, board.movesLeft);
+        Assert.False(board.failedOrPaused);
+        Assert.Equal(board.cloverMatrix.Cast<Clover>().Count(c => c != null), board.clovers.Count);
+        Assert.Equal("60", Harness.Find("ScoreText").GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void ATwoChainDoesNotClearNorTakeAMove()
+    {
+        Board board = Play(7, 6);
+        int moves = board.movesLeft;
+        List<Clover> chain = Chain(board, 2);
+
+        Swipe(chain);
+
+        Assert.Equal(0, GameUI.instance.score);
+        Assert.Equal(moves, board.movesLeft);
+        Assert.All(chain, c => Assert.False(c.isMatched));
+    }
+
+    [Fact]
+    public void DiagonalNeighboursChainToo()
+    {
+        Board board = Play(7, 6);
+        Clover a = null, b = null, c = null;
+        for (int x = 0; x + 2 < board.cloverMatrix.GetLength(0) && c == null; x++)
+            for (int y = 0; y + 2 < board.cloverMatrix.GetLength(1) && c == null; y++)
+                if (Plain(board.cloverMatrix[x, y]) && Plain(board.cloverMatrix[x + 1, y + 1]) && Plain(board.cloverMatrix[x + 2, y + 2]))
+                {
+                    a = board.cloverMatrix[x, y];
+                    b = board.cloverMatrix[x + 1, y + 1];
+                    c = board.cloverMatrix[x + 2, y + 2];
+                }
+        foreach (Clover clover in new[] { a, b, c })
+            clover.changeColor(16);
+
+        Swipe(new List<Clover> { a, b, c });
+
+        Assert.Equal(60, GameUI.instance.score);
+    }
+
+    [Fact]
+    public void AFourChainLeavesAStripedBombThatClearsItsRowWhenUsed()
+    {
+        Board board = Play(7, 6);
+        List<Clover> row = Row(board, 4);
+        Clover last = row.Last();
+
+        Swipe(row);
+
+        Assert.Equal(2, last.isBomb);
+        Assert.Equal(4 * 30, GameUI.instance.score);
+        int before = GameUI.instance.score;
+        foreach (Clover n in last.neighbours.Where(Plain).Take(2))
+            n.changeColor(last.detectColor());
+        List<Clover> two = last.neighbours.Where(n => Plain(n) && n.color == last.color).Take(2).ToList();
+        Swipe(new List<Clover> { last }.Concat(two).ToList());
+
+        Assert.True(GameUI.instance.score - before >= 3 * 20 + 400 + 3 * 20, "delta " + (GameUI.instance.score - before) + " bomb " + last.isBomb + " " + last.name);
+    }
+
+    // Swipes chains until the level ends (the success window or the end-of-level window opens).
+    static void PlayOut(Board board)
+    {
+        for (int i = 0; i < 40 && Harness.Find("InterfaceSuccess") == null && Harness.Find("EndGame(Clone)") == null; i++)
+        {
+            if (!board.isLevelFinished && !board.failedOrPaused)
+                Swipe(Chain(board, 3) ?? Row(board, 3));
+            else
+                Engine.Run(2f);
+        }
+    }
+
+    [Fact]
+    public void PlayingLevelOneToItsGoalSavesTheScoreGivesThreeStarsAndThePrizeOnce()
+    {
+        Board board = Play(1, 1);
+
+        PlayOut(board);
+
+        Assert.NotNull(Harness.Find("InterfaceSuccess"));
+        int score = GameStateSaver.current.savedProperties.scoresByLevel[0];
+        Assert.True(score >= GlobalVar.target3, "remaining moves give 3000 points each: " + score);
+        Assert.EndsWith(" " + score, Harness.Find("ScoreText").GetComponent<TextMesh>().text);
+        int gold = GameStateSaver.current.savedProperties.cloverGold;
+        Harness.Click("PrizeClover2");
+        int won = GameStateSaver.current.savedProperties.cloverGold - gold;
+        Assert.InRange(won, 1, 3);
+        Assert.Contains(1, GameStateSaver.current.savedProperties.AwardedLevels);
+        Assert.Null(Harness.Find("PrizeClover1"));
+
+        PostSuccess.levelsFinishedFromLastAd = 0;
+        Harness.Click("NextButton");
+        Engine.Run(4f);
+
+        Assert.Equal("Game", Application.loadedLevelName);
+        Assert.Equal(2, GlobalVar.level);
+        Assert.NotNull(Harness.Find("PreStart"));
+    }
+
+    [Fact]
+    public void RunningOutOfMovesOpensTheFailWindowAndRetryCostsALife()
+    {
+        Board board = Play(2, 2);
+        byte lives = GameStateSaver.current.savedProperties.lives;
+
+        PlayOut(board);
+        Assert.NotNull(Harness.Find("EndGame(Clone)"));
+        Assert.Equal(0, board.movesLeft);
+        Harness.Click("EndGameButton");
+        Engine.Run(2f);
+
+        Assert.NotNull(Harness.Find("PostFailed(Clone)"));
+        Assert.Equal(lives, GameStateSaver.current.savedProperties.lives);
+        Assert.Equal(GameUI.instance.score.ToString(), Harness.Find("PostFailed(Clone)").transform.Find("Window_Small/ScoreText").GetComponent<TextMesh>().text);
+        Harness.Click("RetryButton");
+        Engine.Run(4f);
+        Harness.Click("Button");
+        Engine.Run(4f);
+
+        Assert.Equal(2, GlobalVar.level);
+        Assert.Equal(lives - 1, GameStateSaver.current.savedProperties.lives);
+    }
+
+    // Swipes a chain through the clover at (x, y) and two of its neighbours, recoloured alike.
+    static void SwipeThrough(Board board, int x, int y)
+    {
+        Clover c = board.cloverMatrix[x, y];
+        List<Clover> ends = c.neighbours.Where(Plain).Take(2).ToList();
+        foreach (Clover clover in ends.Concat(new[] { c }))
+            clover.changeColor(8);
+        Swipe(new List<Clover> { ends[0], c, ends[1] });
+    }
+
+    [Fact]
+    public void MudClearedUnderAChainCountsTowardTheMudGoal()
+    {
+        Board board = Play(28, 27);
+        int left = board.numberOfMudLeft;
+        int cell = Enumerable.Range(0, 64).First(i => (board.boardInfo[i / 8, i % 8] & 8) == 8 && Plain(board.cloverMatrix[i / 8, i % 8]));
+        int x = cell / 8, y = cell % 8;
+
+        SwipeThrough(board, x, y);
+        Assert.Equal(4, board.boardInfo[x, y] & 12);
+        Assert.Equal(left, board.numberOfMudLeft);
+        SwipeThrough(board, x, y);
+
+        Assert.Equal(0, board.boardInfo[x, y] & 12);
+        Assert.Equal(left - 1, board.numberOfMudLeft);
+        Assert.Equal(" " + (left - 1), Harness.Find("TargetText1").GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void ABoardWithNoPossibleMoveIsShuffledWithoutTakingAMove()
+    {
+        Board board = Play(2, 2);
+        int moves = board.movesLeft;
+        byte[] colours = { 1, 2, 4, 8 };
+        for (int x = 0; x < board.cloverMatrix.GetLength(0); x++)
+            for (int y = 0; y < board.cloverMatrix.GetLength(1); y++)
+                board.cloverMatrix[x, y].changeColor(colours[x % 2 * 2 + y % 2]);
+        Assert.False(board.DoesBoardContainMatches());
+
+        Engine.Run(6f);
+
+        Assert.True(board.DoesBoardContainMatches());
+        Assert.Equal(moves, board.movesLeft);
+        Assert.False(board.failedOrPaused);
+    }
+
+    [Theory]
+    [InlineData(6, 16)]
+    [InlineData(8, 32)]
+    public void LongChainsLeaveABombOrASuperClover(int length, int bomb)
+    {
+        Board board = Play(7, 6);
+        List<Clover> row = Row(board, length);
+
+        Swipe(row);
+
+        Assert.Equal(bomb, row.Last().isBomb);
+        Assert.Equal(length * (length >= 8 ? 60 : 40), GameUI.instance.score);
+    }
+
+    [Fact]
+    public void ClosingThePreStartWindowGoesBackToTheMap()
+    {
+        Open(7, 6);
+
+        Harness.Click("PreStartClose");
+        Engine.Run(3f);
+
+        Assert.Equal("Map", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void APreStartBoosterIsBoughtWithGoldThenUsedForFiveDoubledMoves()
+    {
+        Open(7, 6, 50);
+
+        Harness.Click("BuyFivePower");
+        Engine.Run(1.5f);
+        Assert.Equal(30, GameStateSaver.current.savedProperties.cloverGold);
+        Assert.Equal(1, GameStateSaver.current.savedProperties.fivePowerCount);
+        Harness.Click("UseFivePower");
+        Assert.Equal(0, GameStateSaver.current.savedProperties.fivePowerCount);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        Board board = Object.FindObjectOfType<Board>();
+        Swipe(Chain(board, 3) ?? Row(board, 3));
+
+        Assert.Equal(3 * 40, GameUI.instance.score);
+    }
+
+    [Fact]
+    public void TheBackKeyMidLevelWarnsOfTheLifeAndGivingUpGoesToTheMap()
+    {
+        Board board = Play(7, 6);
+        byte lives = GameStateSaver.current.savedProperties.lives;
+
+        Harness.Key(KeyCode.Escape);
+        Assert.NotNull(Harness.Find("LoseLifeWarning"));
+        Assert.True(board.failedOrPaused);
+        Harness.Click("GiveUpButton");
+        Engine.Run(3f);
+
+        Assert.Equal("Map", Application.loadedLevelName);
+        Assert.Equal(lives, GameStateSaver.current.savedProperties.lives);
+    }
+}

@@ -1,0 +1,130 @@
+using System.Linq;
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SettingsTests
+{
+    static SavedGamesProperties Saved { get { return GameStateSaver.current.savedProperties; } }
+
+    // From the main menu (past the first start's free-coins window); the how-to-play pages get ready meanwhile.
+    static void OpenSettings()
+    {
+        Engine.Run(2f);
+        if (Harness.Find("SettingsButton") == null)
+        {
+            Harness.Click("CloseButton");
+            Engine.Run(1f);
+        }
+        Harness.Click("SettingsButton");
+        Engine.Run(3f);
+    }
+
+    static string Label(string toggle)
+    {
+        return Harness.Find(toggle).GetComponentInChildren<TextMesh>().text;
+    }
+
+    [Fact]
+    public void MusicAndSoundEffectsOffAreMutedSavedAndKeptAfterARestart()
+    {
+        string data = Harness.Start();
+        OpenSettings();
+        Harness.Click("MusicButton");
+        Harness.Click("SoundEffectsButton");
+
+        Assert.Contains("PlaylistControllerMusic", MasterAudio.MutedPlaylists);
+        Assert.True(MasterAudio.MixerMuted);
+        Assert.False(Saved.isMusicOn);
+        Assert.False(Saved.areSoundEfectsOn);
+        Assert.Equal("Off", Label("MusicButton"));
+
+        MasterAudio.MutedPlaylists.Clear();
+        MasterAudio.MixerMuted = false;
+        Harness.Start(data);
+        Assert.Contains("PlaylistControllerMusic", MasterAudio.MutedPlaylists);
+        Assert.True(MasterAudio.MixerMuted);
+
+        OpenSettings();
+        Assert.Equal("Off", Label("SoundEffectsButton"));
+        Harness.Click("MusicButton");
+        Assert.DoesNotContain("PlaylistControllerMusic", MasterAudio.MutedPlaylists);
+        Assert.True(Saved.isMusicOn);
+        Assert.Equal("On", Label("MusicButton"));
+    }
+
+    [Fact]
+    public void HowToPlayTurnsToPageTwoAndBackKeyReturnsToSettings()
+    {
+        Harness.Start();
+        OpenSettings();
+        Harness.Click("HowToPlayButton");
+        Engine.Run(1f);
+        Assert.NotNull(Harness.Find("HowToPlay1"));
+        Assert.Null(Harness.Find("MusicButton"));
+
+        Harness.Click("NextButton");
+        Engine.Run(1f);
+        Assert.NotNull(Harness.Find("HowToPlay2"));
+        Assert.Null(Harness.Find("HowToPlay1"));
+
+        Harness.Click("PreviousButton");
+        Engine.Run(1f);
+        Assert.NotNull(Harness.Find("HowToPlay1"));
+        Assert.Null(Harness.Find("HowToPlay2"));
+
+        Harness.Key(KeyCode.Escape);
+        Assert.Null(Harness.Find("HowToPlay1"));
+        Assert.NotNull(Harness.Find("MusicButton"));
+    }
+
+    [Fact]
+    public void CreditsScrollAndCloseBackToSettings()
+    {
+        Harness.Start();
+        OpenSettings();
+        Harness.Click("CreditsButton");
+        Engine.Run(2f);
+        Assert.Null(Harness.Find("MusicButton"));
+        Assert.Contains(Engine.AllObjects(), o => o.name == "Names" && o.activeInHierarchy && o.GetComponent<Text>().text == "ALAN SMITH");
+        ScrollRect scroll = Harness.Find("Inline").GetComponent<ScrollRect>();
+        float top = scroll.verticalNormalizedPosition;
+        Engine.Run(2f);
+        Assert.True(scroll.verticalNormalizedPosition < top);
+
+        Harness.Click("CloseButton");
+        Engine.Run(2f);
+        Assert.Null(Harness.Find("Content"));
+        Assert.NotNull(Harness.Find("MusicButton"));
+    }
+
+    [Fact]
+    public void EndGameFromTheLevelsSettingsGoesToTheMapOneLifeFewer()
+    {
+        if (GlobalVar.tableInitialisers.Count == 0)
+        {
+            GlobalVar.TASKS_STRING = Enumerable.Range(0, 6).Select(i => "task " + i).ToArray();
+            GlobalVar.createLevelsInfoContainer();
+        }
+        GameStateSaver.current = new GameStateSaver();
+        Saved.scoresByLevel.Add(1);
+        GlobalVar.levelInit(1);
+        Harness.Start(scene: "Game");
+        Engine.Run(1f);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        Assert.Equal(4, Saved.lives);
+
+        Harness.Click("PauseButton");
+        Engine.Run(2f);
+        Harness.Click("EndGameButton");
+        Engine.Run(2f);
+        Assert.True(Object.FindObjectOfType<Board>().failedOrPaused);
+        Harness.Click("GiveUpButton");
+        Engine.Run(3f);
+
+        Assert.Equal("Map", Application.loadedLevelName);
+        Assert.Equal(4, Saved.lives);
+    }
+}
