@@ -96,7 +96,7 @@ public static class Prefabs
         foreach (WindowSize size in Enum.GetValues(typeof(WindowSize)))
         {
             GameObject frame = Child(size.ToString(), canvas.transform, typeof(AnimationGroup));
-            Animated(Child("Window", frame.transform, typeof(SpriteRenderer)), "Intro", "Outro");
+            Animated(Child("Window", frame.transform, typeof(SpriteRenderer)), "Intro", "Outro").Animations[0].Name = "Up-Mid_intro";
             GameObject inline = Child("window_bn", frame.transform);
             Button(Child("CloseButton", inline.transform), manager.XButton);
             GameObject titleBar = Child("TitleBar", inline.transform);

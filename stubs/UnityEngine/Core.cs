@@ -122,7 +122,7 @@ namespace UnityEngine
         public void SendMessage(string methodName) => SendMessage(methodName, null);
         public void SendMessage(string methodName, object value)
         {
-            if (!activeInHierarchy) return;
+            if (!activeTree) return;
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour && Engine.Method(c.GetType(), methodName, value == null ? 0 : 1) != null)
