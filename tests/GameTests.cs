@@ -332,4 +332,76 @@ public class GameTests
         Assert.Equal("Map", Application.loadedLevelName);
         Assert.Equal(lives, GameStateSaver.current.savedProperties.lives);
     }
+
+    [Fact]
+    public void ASwapperBoughtInTheLevelForGoldSwapsTwoTappedClovers()
+    {
+        Open(7, 6, 100);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        Board board = Object.FindObjectOfType<Board>();
+
+        Assert.Equal(0, GameStateSaver.current.savedProperties.changeCloversCount);
+        Harness.Click("BoosterSwap");
+        Engine.Run(1f);
+        Assert.StartsWith("3X ", Harness.Find("BoosterName").GetComponent<TextMesh>().text);
+        Harness.Click("BuyButton");
+        Engine.Run(1.5f);
+        Assert.Equal(25, GameStateSaver.current.savedProperties.cloverGold);
+        Assert.Equal(3, GameStateSaver.current.savedProperties.changeCloversCount);
+        Assert.False(board.failedOrPaused);
+
+        List<Clover> pair = board.cloverMatrix.Cast<Clover>().Where(Plain)
+            .SelectMany(a => a.neighbours.Where(b => Plain(b) && b.color != a.color).Select(b => new List<Clover> { a, b })).First();
+        string second = pair[1].color;
+        int x = Mathf.RoundToInt(pair[0].xCoord), y = Mathf.RoundToInt(pair[0].yCoord);
+        Harness.Click("BoosterSwap");
+        Harness.Click(pair[0].name);
+        Harness.Click(pair[1].name);
+        Engine.Run(2f);
+
+        Assert.Equal(2, GameStateSaver.current.savedProperties.changeCloversCount);
+        Assert.Equal(second, board.cloverMatrix[x, y].color);
+    }
+
+    [Fact]
+    public void TheFiveMoreMovesBoosterAddsFiveMovesAtTheStart()
+    {
+        Open(7, 6);
+        GameStateSaver.current.savedProperties.fiveMoreCount = 1;
+        int moves = GlobalVar.moves;
+
+        Harness.Click("UseFiveMore");
+        Harness.Click("Button");
+        Engine.Run(5f);
+
+        Board board = Object.FindObjectOfType<Board>();
+        Assert.Equal(moves + 5, board.movesLeft);
+        Assert.Equal((moves + 5).ToString(), Harness.Find("MovesText").GetComponent<TextMesh>().text);
+        Assert.False(Clover.isForbidenToTap);
+        Assert.Equal(0, GameStateSaver.current.savedProperties.fiveMoreCount);
+    }
+
+    // Orders (19): with the orders collected and the target score reached the level is won; pinecones (12), orders,
+    // evil clovers (22): out of moves with the goal unmet, it is lost even above the target score.
+    [Theory]
+    [InlineData(19, true)]
+    [InlineData(12, false)]
+    [InlineData(19, false)]
+    [InlineData(22, false)]
+    public void EachGoalKindDecidesTheLevelsEnd(int level, bool met)
+    {
+        Board board = Play(level, level - 1);
+        GameUI.instance.AddScore(GlobalVar.target);
+        if (met)
+            board.counters.ForEach(order => order[3] = order[0]);
+        else
+            board.movesLeft = 0;
+
+        for (int i = 0; i < 30 && Harness.Find("InterfaceSuccess") == null && Harness.Find("EndGame(Clone)") == null; i++)
+            Engine.Run(1f);
+
+        Assert.Equal(met, Harness.Find("InterfaceSuccess") != null);
+        Assert.Equal(!met, Harness.Find("EndGame(Clone)") != null);
+    }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Two players, A (Alice) and B (Bob), friends on Facebook, each with a data folder, sharing one Parse server.
-public class SocialTests
+public class SocialTests : System.IDisposable
 {
     static SavedGamesProperties Save => GameStateSaver.current.savedProperties;
 
@@ -43,6 +43,11 @@ public class SocialTests
             Harness.Click("ConnectButton");
             Settle();
         }
+    }
+
+    public void Dispose()
+    {
+        FBStandIn.Reset();
     }
 
     static void Tap(string name)
@@ -98,6 +103,24 @@ public class SocialTests
         Assert.Equal(FacebookRequestType.LifeGift, Requests().Single().RequestType);
         Tap("ActionButton");
         Assert.Equal(4, Save.lives);
+    }
+
+    [Fact]
+    public void BSendsALifeOnceADay()
+    {
+        Play("A", 2);
+        Play("B", 2);
+        for (int day = 0; day < 2; day++)
+        {
+            Tap("MapUI_SendLife");
+            Assert.Equal(new[] { "ALICE" }, FriendNames());
+            Tap("TallSendLives_Send");
+        }
+        Assert.Equal("You can send one life to each friend once a day.", Harness.Find("InfoText").GetComponent<TextMesh>().text);
+
+        Play("A", 2, lives: 3);
+        Tap("MapUI_Friends");
+        Assert.Equal(new[] { FacebookRequestType.LifeGift }, Requests().Select(r => r.RequestType).ToArray());
     }
 
     [Fact]
@@ -166,13 +189,12 @@ public class SocialTests
         Settle();
         int gold = Save.cloverGold;
         Tap("LikeButton");
-        // its "Button" is enabled by the frame's "Up-Mid_intro", which the windows manager's frames do not play yet
-        Object.FindObjectOfType<LikeUsPrizeWindowController>().Collect();
-        Settle();
+        Tap("Button");
         Assert.True(Save.likedUs);
         Assert.Equal(gold + 15, Save.cloverGold);
 
         Menu("A", firstVisit: true);
+        Settle();
         Assert.Null(Harness.Find("LikeButton"));
         Play("A", 2);
         Tap("MapUI_Friends");

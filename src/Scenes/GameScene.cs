@@ -12,7 +12,7 @@ public static class GameScene
     {
         Camera camera = Prefabs.MainCamera();
         Prefabs.EventSystem();
-        if (GameObject.Find("SocialActivities") == null)
+        if (GameObject.Find("SocialActivities") == null)    // started on its own (as tests do): what MainMenu leaves running
         {
             new GameObject("LocalisationController").AddComponent<LocalisationController>();
             Prefabs.Services();
@@ -262,6 +262,7 @@ public static class GameScene
 
         TextMesh moves = Text(main, "MovesText");
         moves.gameObject.AddComponent<Animator>();
+        moves.gameObject.AddComponent<MovesCounterAnimation>();
         Text(main, "ScoreText");
         TextMesh target = Text(main, "TargetText");
         target.gameObject.AddComponent<RectTransform>();
@@ -336,5 +337,25 @@ public class CloverName : MonoBehaviour
         if (clover == null) clover = GetComponent<Clover>();
         if (name == "HelperClover" || !clover.isRendering) return;
         name = "Clover_" + Mathf.RoundToInt(clover.xCoord) + "_" + Mathf.RoundToInt(clover.yCoord) + "_" + clover.color;
+    }
+}
+
+// The moves counter's animator controller: while "isIncreasing" is set, its counting state plays again every 0.1 s,
+// entering IncreaseCounterBehaviour (one more move each time).
+public class MovesCounterAnimation : MonoBehaviour
+{
+    const float STATE_LENGTH = 0.1f;
+
+    Animator animator;
+    IncreaseCounterBehaviour increase;
+    float nextEnter;
+
+    void Update()
+    {
+        if (animator == null) animator = GetComponent<Animator>();
+        if (!animator.GetBool("isIncreasing") || Time.time < nextEnter) return;
+        if (increase == null) increase = ScriptableObject.CreateInstance<IncreaseCounterBehaviour>();
+        nextEnter = Time.time + STATE_LENGTH;
+        increase.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
     }
 }

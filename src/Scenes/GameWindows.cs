@@ -51,9 +51,7 @@ public static class GameWindows
         buttons.powerFive = GameScene.Picture("PowerFive");
         buttons.clowney = GameScene.Picture("Clowney");
 
-        GameObject banner = new GameObject("Banner");
-        GameScene.Spine(GameScene.Child(banner, "BannerSpine")).AnimationName = "Banner";
-        buttons.Banner = GameScene.Prefab("Banner", banner);
+        buttons.Banner = StoreBanner.Build();
         return GameScene.Prefab("PreStart", go);
     }
 

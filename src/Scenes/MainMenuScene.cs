@@ -24,14 +24,13 @@ public static class MainMenuScene
 
         GameObject buttons = Prefabs.Child("MainMenuButtons", canvas.transform, typeof(RectTransform));
         GameObject play = Prefabs.Child("PlayButton", buttons.transform, typeof(RectTransform));
-        Prefabs.Positioned(play);
         Prefabs.Button(play, menu.PlayPressed);
         GameObject connect = Prefabs.Child("ConnectButton", buttons.transform, typeof(RectTransform));
-        Prefabs.Positioned(connect);
         Prefabs.Button(connect, menu.fbConnectPressed);
         menu.connectText = Prefabs.Child("ConnectText", connect.transform, typeof(TextMesh)).GetComponent<TextMesh>();
         Prefabs.Child("Coins", connect.transform);
         Prefabs.Child("PrizeFlag", connect.transform);
+        Layouts.MainMenuButtons(menu, play, connect);
         Prefabs.Button(Prefabs.Child("SettingsButton", buttons.transform, typeof(RectTransform)), menu.SettingsPressed);
 
         GameObject background = Prefabs.Child("MainMenuBackground", null, typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));

@@ -236,6 +236,7 @@ public static class MapScene
         Spine(Child(content, "MapUI_GameCentral"));
         Spine(ButtonChild(content, "MapUI_Achievements", mapUI.AchievementsButtonClicked).gameObject);
         Spine(ButtonChild(content, "EnterClashButton", mapUI.EnterClashButtonClicked).gameObject);
+        Layouts.MapUI(content, top);
 
         GameObject noMoreLives = Prefab("NoMoreLives", WindowPrefabs.NoMoreLives());
         mapUI.NoMoreLivesPrefab = noMoreLives.transform;

@@ -80,7 +80,7 @@ public static class Prefabs
     {
         GameObject go = new GameObject("LoadingScreen");
         GameObject image = Child("Image", go.transform, typeof(SpriteRenderer));
-        Positioned(Child("LoadingText", image.transform, typeof(TextMesh)));
+        Layouts.LoadingOverlay(image, Child("LoadingText", image.transform, typeof(TextMesh)));
         return go.AddComponent<LoadingScreenManager>();
     }
 
@@ -102,6 +102,7 @@ public static class Prefabs
             GameObject titleBar = Child("TitleBar", inline.transform);
             Child("Title", titleBar.transform, typeof(TextMesh));
             titleBar.SetActive(false);
+            Layouts.WindowFrame(frame, size);
         }
         manager.Windows = WindowPrefabs.Windows();
         return manager;

@@ -293,15 +293,19 @@ namespace UnityEngine
             for (Transform t = this; !(t is null); t = t.parentT) if (ReferenceEquals(t, p)) return true;
             return false;
         }
-        public Transform Find(string n)
+        // A path ("A/B/C") is followed through every child of a matching name, the first complete match wins.
+        public Transform Find(string n) => Find(n.Split('/'), 0);
+
+        Transform Find(string[] parts, int i)
         {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
+            if (i == parts.Length) return this;
+            foreach (Transform c in children)
             {
-                t = t.children.FirstOrDefault(c => c.go.name == part);
-                if (t is null) return null;
+                if (c.go.name != parts[i]) continue;
+                Transform t = c.Find(parts, i + 1);
+                if (!(t is null)) return t;
             }
-            return t;
+            return null;
         }
         public Transform FindChild(string n) => Find(n);
 
@@ -398,7 +402,16 @@ namespace UnityEngine
         public bool allowSceneActivation { get; set; } = true;
     }
 
-    public class ScriptableObject : Object { }
+    public class ScriptableObject : Object
+    {
+        // Made as Unity makes one: created, then its OnEnable.
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            T created = (T)Activator.CreateInstance(typeof(T), true);
+            Engine.Method(typeof(T), "OnEnable", 0)?.Invoke(created, null);
+            return created;
+        }
+    }
     public class StateMachineBehaviour : ScriptableObject { public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { } }
     public class MissingComponentException : Exception { public MissingComponentException(string message) : base(message) { } }
 

@@ -1,0 +1,132 @@
+using OnePF;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+    static SavedGamesProperties Save => GameStateSaver.current.savedProperties;
+
+    // From the main menu to the map, six levels won, with the lives and gold given.
+    static void ToMap(int gold, byte lives = 5)
+    {
+        BillingStandIn.Reset();
+        ADCAdManager.VideoAvailable = true;
+        GameStateSaver.current = new GameStateSaver();
+        for (int i = 0; i < 6; i++)
+            Save.scoresByLevel.Add(1);
+        Harness.Start();
+        Engine.Run(1f);
+        if (Harness.Find("CloseButton") != null)
+            Harness.Click("CloseButton");
+        Engine.Run(2f);
+        Save.cloverGold = gold;
+        Save.lives = lives;
+        Save.fifthLifeLost = System.DateTime.Now;
+        Save.changeCloversCount = 0;
+        Harness.Click("PlayButton");
+        Engine.Run(3f);
+        Assert.Equal("Map", Application.loadedLevelName);
+    }
+
+    // ... then into level 7 with Play pressed on the pre-start window.
+    static void ToLevel(int gold)
+    {
+        ToMap(gold);
+        Harness.Click("LevelPoint7");
+        Engine.Run(4f);
+        Harness.Click("Button");
+        Engine.Run(4f);
+        Assert.Equal("Game", Application.loadedLevelName);
+    }
+
+    static void Tap(string name)
+    {
+        Harness.Click(name);
+        Engine.Run(2f);
+    }
+
+    // A level with no swappers: the swap button's purchase window, with too little gold the store, its gold pack
+    // (added only when paid), then the purchase window again, where buying takes the price for the pack.
+    [Fact]
+    public void InALevelTheSwapButtonOpensThePurchaseWindowWithTooLittleGoldTheStoreAndAfterAPaidGoldPackTheSwappersAreBought()
+    {
+        ToLevel(10);
+        PackagePrice swaps = GlobalPrices.BoosterPrices[BoosterKeys.Booster_InGame_Swap_Name];
+        Parse.ParseStandIn.Put("GoldPrices", "aWmqyOdy8L", new System.Collections.Generic.Dictionary<string, object> { { "smallPackage", 0.99 }, { "mediumPackage", 4.99 }, { "largePackage", 19.99 } });
+        Tap("BoosterSwap");
+        Assert.Equal(swaps.Price.ToString(), Harness.Find("BoosterPrice").GetComponent<TextMesh>().text);
+        Tap("BuyButton");
+        Assert.Equal(10, Save.cloverGold);
+        Assert.Equal(0, Save.changeCloversCount);
+        Assert.NotNull(StoreController.instance);
+        Assert.Equal(StoreController.CalledFromLocations.purchaseCharmWindow, StoreController.instance.calledFrom);
+        Assert.Equal(GlobalPrices.mediumPackageGoldCount.ToString(), Harness.Find("MediumPackage").transform.Find("GoldText").GetComponent<TextMesh>().text);
+        Assert.Equal("4.99$", Harness.Find("MediumPackage").transform.Find("PriceText").GetComponent<TextMesh>().text);
+
+        Tap("MediumPackage");
+        Assert.Equal(10, Save.cloverGold);
+        BillingStandIn.Authorize(ShoppingController.MediumPackageSKU);
+        Tap("MediumPackage");
+        Assert.Equal(10 + GlobalPrices.mediumPackageGoldCount, Save.cloverGold);
+
+        Tap("CloseButton");
+        Assert.Null(StoreController.instance);
+        Assert.Equal((10 + GlobalPrices.mediumPackageGoldCount).ToString(), Harness.Find("AccountGold").GetComponent<TextMesh>().text);
+        Tap("BuyButton");
+        Assert.Equal(10 + GlobalPrices.mediumPackageGoldCount - swaps.Price, Save.cloverGold);
+        Assert.Equal(swaps.Count, Save.changeCloversCount);
+        Assert.Null(Harness.Find("BuyButton"));
+    }
+
+    [Fact]
+    public void WithNoLivesBuyingLivesWithGoldFillsThem()
+    {
+        ToMap(30, 0);
+        Tap("LevelPoint7");
+        Assert.NotNull(Harness.Find("NoMoreLifes"));
+        Assert.Equal(GlobalPrices.Lives.Price.ToString(), Harness.Find("PriceText").GetComponent<TextMesh>().text);
+
+        Tap("BuyButton");
+
+        Assert.Equal(5, Save.lives);
+        Assert.Equal(30 - GlobalPrices.Lives.Price, Save.cloverGold);
+        Assert.Null(Harness.Find("NoMoreLifes"));
+    }
+
+    [Fact]
+    public void WithNoLivesWatchingTheVideoGivesOneLifeAndWithNoVideoTheNoVideoWindowOpens()
+    {
+        ToMap(0, 0);
+        Tap("LevelPoint7");
+        Tap("WatchVideoButton");
+        Assert.Equal(1, Save.lives);
+        Assert.Equal(1, Save.addLivesMenuWatchedCount.count);
+
+        Save.lives = 0;
+        ADCAdManager.VideoAvailable = false;
+        Tap("LevelPoint7");
+        Tap("WatchVideoButton");
+        ADCAdManager.VideoAvailable = true;
+        Assert.Equal(0, Save.lives);
+        Assert.StartsWith("No video", Harness.Find("InfoText").GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void TheSpecialOfferForANewPlayerIsTheBeginnersPackWhichGivesItsGoldAndUnlimitedLivesOnlyWhenPaid()
+    {
+        ToMap(0);
+        WindowsManager.OpenWindow(WindowType.AdsWindow, true, true);
+        Engine.Run(2f);
+        Assert.Equal(LocalisationController.getStringForCurrentLanguage(SpecialOfferKeys.SpecialOffer_Starter1_Contains.ToString()), Harness.Find("AdDescription").GetComponent<TextMesh>().text);
+        Tap("BuyButton");
+        Assert.Equal(0, Save.cloverGold);
+        Assert.Null(Harness.Find("AdDescription"));
+
+        BillingStandIn.Authorize(ShoppingController.BeginnersBountyPackSKU);
+        WindowsManager.OpenWindow(WindowType.AdsWindow, true, true);
+        Engine.Run(2f);
+        Tap("BuyButton");
+        Assert.Equal(GlobalPrices.starterPackLevel_1_count["cloverGold"], Save.cloverGold);
+        Assert.Equal(GlobalPrices.starterPackLevel_1_count["unlimitedLives"], Save.unlimitedLivesDuration);
+    }
+}
