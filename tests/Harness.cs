@@ -17,6 +17,7 @@ public static class Harness
     {
         if (!registered) { SceneBuilders.RegisterAll(); registered = true; }
         Engine.Reset();
+        GameStateSaver.current = null;
         dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "clover-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataFolder);
         Engine.PersistentDataPath = dataFolder;

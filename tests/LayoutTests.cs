@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,12 +5,9 @@ using Xunit;
 
 // Turning the screen (the player's `rotate`) lays the scenes out for landscape and back; the loading overlay's
 // random picture; the map's loading fade.
-public class LayoutTests : IDisposable
+// (Harness.Start puts the screen back to portrait, 480x854.)
+public class LayoutTests
 {
-    public LayoutTests() { Screen.width = 480; Screen.height = 854; }
-
-    public void Dispose() { Screen.width = 480; Screen.height = 854; }
-
     static void Rotate()
     {
         int width = Screen.width;
