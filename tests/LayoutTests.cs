@@ -18,7 +18,6 @@ public class LayoutTests
 
     static void StartMenu(int wonLevels = 0)
     {
-        GameStateSaver.current = null;
         GlobalVar.firstTimeMainMenu = false;
         Harness.Start();
         GameStateSaver.current.savedProperties.scoresByLevel.AddRange(Enumerable.Repeat(100000, wonLevels));
@@ -89,8 +88,6 @@ public class LayoutTests
     [Fact]
     public void TurningALevelMovesTheBoardResizesTheCameraAndMovesTheScoreMarkers()
     {
-        GameStateSaver.current = new GameStateSaver();
-        GameStateSaver.current.savedProperties.scoresByLevel.AddRange(Enumerable.Repeat(1, 6));
         Harness.Start();
         GlobalVar.levelInit(6);
         Harness.Start(scene: "Game");

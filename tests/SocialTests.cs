@@ -156,6 +156,8 @@ public class SocialTests : System.IDisposable
         Save.scoresByLevel[0] = 1500;
         SaveLoad.Save();
         Tap("LevelPoint1");
+        for (int i = 0; i < 4 && Object.FindObjectOfType<PreStart>() == null; i++)
+            Settle();
         Assert.Equal("Game", Application.loadedLevelName);
         // the pre-start window's leaderboard gets its row from the Game scene (Leaderboard.Entry)
         HorizontalVerticalHighScores leaderboard = Object.FindObjectOfType<PreStartButtonsController>().Leaderboard;

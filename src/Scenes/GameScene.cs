@@ -37,6 +37,7 @@ public static class GameScene
         gameUI.SuccessWindowPrefab = GameWindows.PostSuccessWindow();
         gameUI.FailWindowPrefab = GameWindows.FailWindow();
         GameTot.Build(board);
+        GameTutorial.Build();
     }
 
     public static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3))
@@ -251,6 +252,7 @@ public static class GameScene
         canvasGO.AddComponent<CanvasScaler>();
         BoosterCounter counter = canvasGO.AddComponent<BoosterCounter>();
         InGameMenu menu = canvasGO.AddComponent<InGameMenu>();
+        menu.LevelBackgroundHorizontal = Picture("LevelBackgroundHorizontal"); menu.LevelBackgroundVertical = Picture("LevelBackgroundVertical");
 
         GameObject main = Child(canvasGO, "MainContent");
         main.AddComponent<CanvasGroup>();
