@@ -17,7 +17,6 @@ public static class Harness
     {
         if (!registered) { SceneBuilders.RegisterAll(); registered = true; }
         Engine.Reset();
-        GameStateSaver.current = null;
         dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "clover-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataFolder);
         Engine.PersistentDataPath = dataFolder;

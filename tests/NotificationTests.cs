@@ -21,6 +21,7 @@ public class NotificationTests
     [Fact]
     public void PauseSchedulesTheRemindersAndResumeCancelsThem()
     {
+        GameStateSaver.current = null;
         Harness.Start();
         LocalNotificationAndroidBridge.Scheduled.Clear();
         GameStateSaver.current.savedProperties.lives = 2;
@@ -43,6 +44,7 @@ public class NotificationTests
     [Fact]
     public void WithFullLivesTheFreeSpinReminderComesAnHourLater()
     {
+        GameStateSaver.current = null;
         Harness.Start();
         LocalNotificationAndroidBridge.Scheduled.Clear();
         GameStateSaver.current.savedProperties.spinTheWheelLocked = false;
