@@ -170,6 +170,8 @@ public class BonusGameTests
         FacebookRequest request = GameStateSaver.current.savedProperties.localFacebookRequests[0];
         Object.FindObjectOfType<MessageUI>().Initialize(request.RequestID, request.FriendID, "Scratch card", "from a friend", request.RequestType, null, null, null, true);
 
+        ScratchCardController.instance.rewardsData.ForEach(r => r.winChance = r.nameKey == ScratchCardKeys.ScratchCard_Gold ? 1f : 0f);
+        int gold = GameStateSaver.current.savedProperties.cloverGold;
         Harness.Click("ActionButton");
         Assert.NotNull(Harness.Find("Scratch card"));
         Assert.Empty(GameStateSaver.current.savedProperties.localFacebookRequests);
@@ -185,5 +187,8 @@ public class BonusGameTests
         Assert.All(rewards, r => Assert.True(r.isRewardVisible()));
         Engine.Run(2f);
         Assert.Null(Harness.Find("Scratch card"));
+        GameStateSaver.current = null;
+        SaveLoad.Load();
+        Assert.Equal(gold + 25, GameStateSaver.current.savedProperties.cloverGold);
     }
 }

@@ -23,7 +23,7 @@ public static class ScratchCardPrefab
         ScratchCardController controller = card.AddComponent<ScratchCardController>();
         controller.rewardsData = new List<ScratchCardRewardData>();
         for (int i = 0; i < 3; i++)
-            controller.rewardsData.Add(new ScratchCardRewardData { winChance = 0.2f, occurChance = 1f, imgSprite = Picture("ScratchReward" + i), prizeWindowSprite = Picture("ScratchPrize" + i) });
+            controller.rewardsData.Add(new ScratchCardRewardData { nameKey = (ScratchCardKeys)i, winChance = 0.2f, occurChance = 1f, imgSprite = Picture("ScratchReward" + i), prizeWindowSprite = Picture("ScratchPrize" + i) });
 
         GameObject cameraGo = new GameObject("CameraMasking");
         cameraGo.transform.SetParent(card.transform, false);

@@ -19,7 +19,7 @@ public enum StoreKeys { }
 public enum SpecialOfferKeys { SpecialOffer_Starter1_Contains, SpecialOffer_Starter2_Contains, SpecialOffer_Starter3_Contains }
 public enum SettingsKeys { Settings_On, Settings_Off }
 public enum SebastiansCountdownKeys { SebastiansCountdown_Window_Tittle, SebastiansCountdown_Window_Description }
-public enum ScratchCardKeys { }
+public enum ScratchCardKeys { ScratchCard_Gold, ScratchCard_Life, ScratchCard_SuperSpin }
 public enum RoadblockKeys { }
 public enum ResultScreenKeys { ResultsScreen_YourScore, ResultsScreen_YourBestScore }
 public enum RankingsKeys { }

@@ -82,8 +82,24 @@ public class ScratchCardController : MonoBehaviour
             return;
 
         fadingOut = true;
+        grantWonReward();
         if (fadeOutEvent != null)
             fadeOutEvent();
+    }
+
+    // The won reward goes into the save: 25 gold, a life or a super spin.
+    private void grantWonReward()
+    {
+        if (WonReward == null)
+            return;
+        SavedGamesProperties saved = GameStateSaver.current.savedProperties;
+        switch (WonReward.nameKey)
+        {
+            case ScratchCardKeys.ScratchCard_Gold: saved.cloverGold += 25; break;
+            case ScratchCardKeys.ScratchCard_Life: saved.lives++; break;
+            case ScratchCardKeys.ScratchCard_SuperSpin: saved.superSpinCount++; break;
+        }
+        SaveLoad.Save();
     }
 
     // Starts the card again with new rewards.
