@@ -108,8 +108,8 @@ public class SettingsTests
             GlobalVar.createLevelsInfoContainer();
         }
         GameStateSaver.current = new GameStateSaver();
-        Saved.scoresByLevel.Add(1);
-        GlobalVar.levelInit(1);
+        Saved.scoresByLevel.AddRange(new[] { 1, 1, 1, 1, 1, 1 });
+        GlobalVar.levelInit(6);
         Harness.Start(scene: "Game");
         Engine.Run(1f);
         Harness.Click("Button");

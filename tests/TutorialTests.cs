@@ -61,11 +61,11 @@ public class TutorialTests
             GlobalVar.TASKS_STRING = Enumerable.Range(0, 6).Select(i => "task " + i).ToArray();
             GlobalVar.createLevelsInfoContainer();
         }
+        GameStateSaver.current = new GameStateSaver();
+        GameStateSaver.current.savedProperties.scoresByLevel.Add(1);
         GlobalVar.levelInit(1);
         Harness.Start(scene: "Game");
         Engine.Run(1f);
-        GameStateSaver.current.savedProperties.scoresByLevel.Clear();
-        GameStateSaver.current.savedProperties.scoresByLevel.Add(1);
         Harness.Click("Button");
         Engine.Run(4f);
         Board board = Object.FindObjectOfType<Board>();

@@ -17,7 +17,6 @@ public static class GameTutorial
         Tutorial tutorial = go.AddComponent<Tutorial>();
         tutorial.prefab_tutorial = UI();
         SlideDataHolder holder = go.AddComponent<SlideDataHolder>();
-        holder.saveStateInPlayMode = false;
         holder.storedData = new List<SlideDataHolder.SlideWrap>
         {
             Tap(Slide(0, 0)),                                   // the first super clover
