@@ -141,6 +141,24 @@ public class SaveTests
     }
 
     [Fact]
+    public void TheCheatPanelWritesProgressAndSaves()
+    {
+        Facebook.Unity.FBStandIn.Reset();
+        string data = Start();
+        foreach (var edit in new[] { new[] { "levelReached", "4" }, new[] { "cloverGold", "250" } })
+        {
+            UnityEngine.UI.InputField field = Harness.Find(edit[0]).GetComponent<UnityEngine.UI.InputField>();
+            field.text = edit[1];
+            field.onEndEdit.Invoke(field.text);
+        }
+        Settle();
+
+        Start(data);
+        Assert.Equal(4, Saved.levelReached);
+        Assert.Equal(250, Saved.cloverGold);
+    }
+
+    [Fact]
     public void WithTheServerUnreachableTheProgressStaysLocalAndPlayShowsTheSynchronizationError()
     {
         Facebook.Unity.FBStandIn.Reset();

@@ -44,6 +44,7 @@ public static class MainMenuScene
         Prefabs.Button(logo, menu.LogoPressed);
 
         menu.quitConfirm = QuitWindow();
+        menu.cheatPanel = CheatPanel.Build(canvas.transform);
         Prefabs.HandServices(menu);
     }
 
