@@ -38,6 +38,7 @@ public static class GameScene
         gameUI.FailWindowPrefab = GameWindows.FailWindow();
         GameTot.Build(board);
         GameTutorial.Build();
+        ClashWindows.Game();
     }
 
     public static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3))

@@ -30,6 +30,7 @@ public static class MapScene
         BuildMap();
         BuildUI(camera);
         MapFriends.Build();
+        ClashWindows.Map();
     }
 
     static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3))

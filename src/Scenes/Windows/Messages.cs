@@ -49,11 +49,14 @@ public static partial class WindowPrefabs
         Prefabs.Child("NoMessagesText", messagesPanel.transform, typeof(TextMesh)).GetComponent<TextMesh>().text = "No messages";
         friends.MsgsController = Prefabs.Child("MessagesController", controller.transform);
         MessagesUI messages = friends.MsgsController.AddComponent<MessagesUI>();
+        friends.MsgsController.AddComponent<AnimationGroup>();
+        Prefabs.Animated(Prefabs.Child("Window_Tall", friends.MsgsController.transform), "Outro");
         messages.Inline = messagesPanel.transform;
         messages.Outline = outline;
         messages.VerticalMessagePadding = 0.1f;
         messages.FriendPictureDimensions = new Vector2(50f, 50f);
         messages.MessagePrefab = MessagePrefab().transform;
+        ClashWindows.Messages(messages);
         friends.MsgsController.SetActive(false);
 
         friends.inviteFriendsPanel = Prefabs.Child("InviteFriendsPanel", inline);

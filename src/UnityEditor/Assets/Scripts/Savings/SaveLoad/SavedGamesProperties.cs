@@ -52,7 +52,6 @@ public class SavedGamesProperties : INotifyPropertyChanged
     [ManageDifferences] public int clashModeBombCount;
     [ManageDifferences] public int clashModeDefuseKitCount;
 
-    [@GetFromLocal] public bool isPlayingBattleMode;
     [@GetFromLocal] public bool bombedLevelPassed;
     [DBignore, @GetFromLocal] public List<string> timeBombIDsAtLevelStart = new List<string>();
 
@@ -84,6 +83,20 @@ public class SavedGamesProperties : INotifyPropertyChanged
         {
             cloverGoldValue = value;
             OnPropertyChanged("cloverGold");
+        }
+    }
+
+    private bool isPlayingBattleModeValue;
+
+    // clash mode; the map switches its clash icon when it changes
+    [@GetFromLocal, GetFromLocalAttribute]
+    public bool isPlayingBattleMode
+    {
+        get { return isPlayingBattleModeValue; }
+        set
+        {
+            isPlayingBattleModeValue = value;
+            OnPropertyChanged("isPlayingBattleMode");
         }
     }
 

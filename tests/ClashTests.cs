@@ -1,0 +1,208 @@
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using UnityEngine;
+using Xunit;
+
+// Clash mode between two friends, A (Alice) and B (Bob), each with a data folder, sharing one Parse server.
+public class ClashTests : System.IDisposable
+{
+    static SavedGamesProperties Save => GameStateSaver.current.savedProperties;
+
+    readonly string root = Path.Combine(Path.GetTempPath(), "clover-tests", "clash-" + System.Guid.NewGuid().ToString("N"));
+
+    // Runs the game as A or B (logged in, level 2 reached, clash mode as left), from the main menu to the map.
+    void Play(string player, int gold = 0)
+    {
+        FBStandIn.Reset();
+        FBStandIn.UserId = player == "A" ? "1001" : "1002";
+        FBStandIn.UserName = player == "A" ? "Alice" : "Bob";
+        FBStandIn.Friends.Add(player == "A" ? new FBStandIn.Friend("1002", "Bob") : new FBStandIn.Friend("1001", "Alice"));
+        GameStateSaver.current = null;
+        GlobalVar.firstTimeMainMenu = false;
+        GlobalVar.isInClashMode = false;
+        MapScript.MapLevel = -1;
+        Harness.Start(Path.Combine(root, player), server: Path.Combine(root, "server"));
+        if (!FB.IsLoggedIn)
+            Tap("ConnectButton");
+        Settle();
+        if (Save.scoresByLevel.Count == 0)
+            Save.scoresByLevel.Add(GlobalVar.tableInitialisers[0].target3);
+        Save.cloverGold = gold;
+        Save.lives = 5;
+        SaveLoad.Save();
+        Settle();
+        Tap("PlayButton");
+        Assert.Equal("Map", Application.loadedLevelName);
+    }
+
+    public void Dispose()
+    {
+        FBStandIn.Reset();
+    }
+
+    static void Tap(string name)
+    {
+        Harness.Click(name);
+        Settle();
+    }
+
+    // Game time for the animations, real time for the server's answers (they come on other threads).
+    static void Settle()
+    {
+        for (int i = 0; i < 12; i++)
+        {
+            Engine.Run(0.25f);
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
+    static FacebookRequestType[] Requests() => GlobalVar.GetFacebookRequests().Select(r => r.RequestType).ToArray();
+
+    static string[] CheckedFriends() =>
+        Engine.AllObjects().Where(o => o.activeInHierarchy && o.GetComponent<FriendCheckbox>() != null && o.GetComponent<FriendCheckbox>().IsChecked)
+            .Select(o => o.transform.FindChild("FriendName").GetComponent<UnityEngine.UI.Text>().text).ToArray();
+
+    static string Icon() => Harness.Find("UI").GetComponent<AnimationGroup>().LastPlayed;
+
+    // A enters clash mode from the map and sends B a bomb it buys with gold (or a defuse kit).
+    void ASends(string tab, string buy)
+    {
+        Play("A", 100);
+        Tap("EnterClashButton");
+        Tap("ClashModeToggleButton");
+        Tap("EnterClashButton");
+        Assert.NotNull(Harness.Find("ClashMenu(Clone)"));
+        Tap(tab);
+        Tap(buy);
+        Tap("SendButton");
+    }
+
+    // B enters clash mode, opens its next level (bombed) and starts it.
+    Board BStartsLevelTwo()
+    {
+        Tap("EnterClashButton");
+        Tap("ClashModeToggleButton");
+        Tap("LevelPoint2");
+        for (int i = 0; i < 4 && Object.FindObjectOfType<PreStart>() == null; i++)
+            Settle();
+        Tap("Button");
+        Engine.Run(4f);
+        return Object.FindObjectOfType<Board>();
+    }
+
+    // Out of moves, with the target reached or not.
+    static void Finish(Board board, bool pass)
+    {
+        if (pass)
+            GameUI.instance.AddScore(GlobalVar.target3);
+        board.movesLeft = 0;
+        for (int i = 0; i < 30 && Harness.Find("LevelPassed(Clone)") == null && Harness.Find("EndGame(Clone)") == null; i++)
+            Engine.Run(1f);
+    }
+
+    [Fact]
+    public void AEntersClashModeForGoldAndBombsBsNextLevelWhichBPassesAndATheMissionFailed()
+    {
+        Play("B");
+        ASends("BombsTab", "BuyBomb");
+        Assert.True(GlobalVar.isInClashMode);
+        Assert.True(Save.isPlayingBattleMode);
+        Assert.Equal("Press", Icon());
+        Assert.Equal(100 - GlobalPrices.ClashModeBomb, Save.cloverGold);
+        Assert.Equal(0, Save.clashModeBombCount);
+
+        Play("B");
+        Assert.Equal(new[] { FacebookRequestType.ClashModeBomb }, Requests());
+        Assert.Equal("Press_Rambo", Icon());
+        Board board = BStartsLevelTwo();
+        Assert.True(GlobalVar.IsLevelBombed());
+        Assert.Single(Save.timeBombIDsAtLevelStart);
+        Assert.Null(Harness.Find("DefuseTheBomb"));
+        Finish(board, true);
+        Tap("CloverCashRewardButton");
+        Assert.NotNull(Harness.Find("InterfaceSuccess"));
+        Assert.Equal(8, Save.cloverGold);
+        Assert.Empty(Requests());
+
+        Play("A", 68);
+        Assert.True(GlobalVar.isInClashMode);
+        Tap("MapUI_Friends");
+        Assert.Equal(new[] { FacebookRequestType.ClashModeMissionFailed }, Requests());
+        Tap("ActionButton");
+        Assert.Equal("BOB passed the level you bombed.", Harness.Find("Description").GetComponent<TextMesh>().text);
+        Tap("ApplyActionButton");
+        Assert.NotNull(Harness.Find("ClashMenu(Clone)"));
+        Assert.Equal(new[] { "BOB" }, CheckedFriends());
+    }
+
+    [Fact]
+    public void BLosesTheBombedLevelGoesOneLevelBackAndAIsToldTheMissionSucceeded()
+    {
+        Play("B");
+        ASends("BombsTab", "BuyBomb");
+        Play("B");
+        Board board = BStartsLevelTwo();
+
+        Finish(board, false);
+        Tap("EndGameButton");
+        Assert.NotNull(Harness.Find("LevelFailed(Clone)"));
+        Tap("OKButton");
+        Settle();
+        Assert.Equal("Map", Application.loadedLevelName);
+        Assert.Empty(Save.scoresByLevel);
+        Assert.Empty(Requests());
+
+        Play("A", 68);
+        Tap("MapUI_Friends");
+        Assert.Equal(new[] { FacebookRequestType.ClashModeMissionSuccessfull }, Requests());
+        Tap("ActionButton");
+        Tap("BombRewardButton");
+        Assert.Equal(1, Save.clashModeBombCount);
+        Assert.Empty(Requests());
+    }
+
+    [Fact]
+    public void ASendsBADefuseKitThatBUsesToDefuseTheBomb()
+    {
+        Play("B");
+        ASends("BombsTab", "BuyBomb");
+        Tap("EnterClashButton");
+        Tap("DefuseKitsTab");
+        Tap("BuyDefuseKit");
+        Tap("SendButton");
+        Assert.Equal(100 - GlobalPrices.ClashModeBomb - GlobalPrices.ClashModeDefuseKit, Save.cloverGold);
+
+        Play("B");
+        Tap("MapUI_Friends");
+        Tap("ActionButton");
+        Assert.Equal(1, Save.clashModeDefuseKitCount);
+        Tap("CloseButton");
+        BStartsLevelTwo();
+        Tap("DefuseTheBomb");
+        Assert.Equal(0, Save.clashModeDefuseKitCount);
+        Assert.False(GlobalVar.IsLevelBombed());
+
+        Play("A");
+        Assert.Contains(FacebookRequestType.ClashModeMissionFailed, Requests());
+    }
+
+    [Fact]
+    public void BailingOutOfTheExplodedBombKeepsBsLevelForGoldAndAIsToldTheMissionFailed()
+    {
+        Play("B");
+        ASends("BombsTab", "BuyBomb");
+        Play("B", 50);
+        Finish(BStartsLevelTwo(), false);
+        Tap("EndGameButton");
+        Tap("BailoutButton");
+        Settle();
+
+        Assert.Equal("Map", Application.loadedLevelName);
+        Assert.Equal(50 - GlobalPrices.ClashModeBailout, Save.cloverGold);
+        Assert.Single(Save.scoresByLevel);
+        Play("A");
+        Tap("MapUI_Friends");
+        Assert.Equal(new[] { FacebookRequestType.ClashModeMissionFailed }, Requests());
+    }
+}
