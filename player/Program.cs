@@ -76,16 +76,18 @@ public static class Program
             case "resume": Engine.Pause(false); break;
             case "rotate": int width = Screen.width; Screen.width = Screen.height; Screen.height = width; break;
             case "show": Show(); break;
-            case "click": Click(w[1]); break;
+            case "click": Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 0); break;
             case "drag": Drag(w.Skip(1).Select(Point).ToList()); break;
-            default: Console.WriteLine("commands: click NAME, drag A B ..., key Escape, wait S, rotate, pause, resume, show, quit"); break;
+            default: Console.WriteLine("commands: click NAME [N], drag A B ..., key Escape, wait S, rotate, pause, resume, show, quit"); break;
         }
         return true;
     }
 
-    static GameObject Find(string name)
+    // The object of that name (the newest), or with n > 0 the n-th of that name in the order `show` lists them.
+    static GameObject Find(string name, int n = 0)
     {
-        GameObject found = Engine.AllObjects().LastOrDefault(o => o.activeInHierarchy && o.name == name);
+        List<GameObject> named = Engine.AllObjects().Where(o => o.activeInHierarchy && o.name == name).ToList();
+        GameObject found = n > 0 ? named.ElementAtOrDefault(n - 1) : named.LastOrDefault();
         if (found == null) throw new Exception("no active object named " + name);
         return found;
     }
@@ -98,9 +100,9 @@ public static class Program
         return Find(word).transform.position;
     }
 
-    static void Click(string name)
+    static void Click(string name, int n)
     {
-        GameObject target = Find(name);
+        GameObject target = Find(name, n);
         Button button = target.GetComponent<Button>();
         Toggle toggle = target.GetComponent<Toggle>();
         if (button != null) button.Press();
