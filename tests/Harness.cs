@@ -1,21 +1,48 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: FreshProcess]
+
+// Before each test: the state a fresh player process starts with (tests seed theirs after it).
+[AttributeUsage(AttributeTargets.Assembly)]
+public class FreshProcessAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+{
+    public override void Before(MethodInfo methodUnderTest) => Harness.Reset();
+}
 
 // Starts the game as the player does, in a fresh data folder, and drives it like the player's commands.
 public static class Harness
 {
     static bool registered;
+    static List<KeyValuePair<FieldInfo, object>> initial;
+    static int answered;
+    // Work on other threads started from a test's thread (the server's calls and the callers' continuations on them)
+    // carries this mark, and is counted while it runs.
+    static readonly AsyncLocal<bool> mark = new AsyncLocal<bool>(Counted);
+    [ThreadStatic] static bool marked;
+    static int running;
+
+    static void Counted(AsyncLocalValueChangedArgs<bool> change)
+    {
+        if (!change.ThreadContextChanged || change.CurrentValue == marked) return;
+        marked = change.CurrentValue;
+        Interlocked.Add(ref running, marked ? 1 : -1);
+    }
 
     public static string Start(string dataFolder = null, string scene = SceneBuilders.FirstScene, string server = null)
     {
         if (!registered) { SceneBuilders.RegisterAll(); registered = true; }
+        mark.Value = true;
         Engine.Reset();
         dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "clover-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataFolder);
@@ -23,7 +50,86 @@ public static class Harness
         Parse.ParseStandIn.StoreFolder = server ?? Path.Combine(dataFolder, "server");
         Engine.LoadScene(scene);
         Engine.Run(0.5f);
+        Settle();
         return dataFolder;
+    }
+
+    // The previous test's world ended and its server calls answered; every static of the game and the stand-ins'
+    // recorded state back to what a new process has.
+    public static void Reset()
+    {
+        Engine.FrameStarting = AwaitServer;
+        AwaitServer();
+        Engine.Reset();
+        AwaitServer();
+        while (DoOnMainThread.ExecuteOnMainThread.TryDequeue(out _)) { }
+        if (initial == null)
+            initial = typeof(GlobalVar).Assembly.GetTypes()
+                .Where(t => !t.ContainsGenericParameters && !t.Name.StartsWith("<") && !t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute))
+                    && t != typeof(GlobalPrices))   // reads the localisation, not there yet; the store sets its prices again
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly)
+                .Select(f => new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null)))).ToList();
+        foreach (KeyValuePair<FieldInfo, object> field in initial)
+            field.Key.SetValue(null, Copy(field.Value));
+
+        Parse.ParseStandIn.Offline = false;
+        Facebook.Unity.FBStandIn.Reset();
+        OnePF.BillingStandIn.Reset();
+        ADCAdManager.VideoAvailable = true;
+        ADCAdManager.VideosWatched.Clear();
+        DarkTonic.MasterAudio.MasterAudio.Played.Clear();
+        DarkTonic.MasterAudio.MasterAudio.Stopped.Clear();
+        DarkTonic.MasterAudio.MasterAudio.MutedPlaylists.Clear();
+        DarkTonic.MasterAudio.MasterAudio.MixerMuted = false;
+        GameAnalyticsSDK.GameAnalytics.Events.Clear();
+        LocalNotificationAndroidBridge.Scheduled.Clear();
+        UnityEngine.EventSystems.EventSystem.current = null;
+        UnityEngine.Random.InitState(Engine.Seed);
+        foreach (Type t in new[] { typeof(ADCAdManager), typeof(OnePF.OpenIABEventManager) })
+            foreach (EventInfo e in t.GetEvents(BindingFlags.Static | BindingFlags.Public))
+                t.GetField(e.Name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        Type driver = typeof(Engine).Assembly.GetType("SdkDriver");
+        driver.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        ((IList)driver.GetField("queued", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        ((IList)typeof(LeanTween).GetField("tweens", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+    }
+
+    // A fresh copy of a collection (so the initial values stay as they were); other values as they are.
+    static object Copy(object value)
+    {
+        if (value is Array array) return array.Clone();
+        if (value is ICollection && value.GetType().IsGenericType)
+            return Activator.CreateInstance(value.GetType(), value);
+        return value;
+    }
+
+    // Waits (in real time, running no frame) until the server has answered every call and the callers' continuations,
+    // on other threads, have run: each frame starts so, as if the server answered within a frame.
+    static void AwaitServer()
+    {
+        mark.Value = true;
+        if (Parse.ParseStandIn.Made == answered && !Parse.ParseStandIn.Busy) return;
+        Stopwatch watch = Stopwatch.StartNew();
+        for (int quiet = 0; quiet < 5 && watch.ElapsedMilliseconds < 30000;)
+        {
+            Thread.Sleep(1);
+            bool idle = !Parse.ParseStandIn.Busy && ThreadPool.PendingWorkItemCount == 0 && Volatile.Read(ref running) == 0;
+            quiet = idle ? quiet + 1 : 0;
+        }
+        answered = Parse.ParseStandIn.Made;
+    }
+
+    // Lets the server's answers come back: waits for them, then runs frames while the main thread has answers to hand
+    // on (DoOnMainThread), until the server has no call in flight and nothing is left to hand on.
+    public static void Settle()
+    {
+        for (int i = 0; i < 300; i++)
+        {
+            AwaitServer();
+            if (DoOnMainThread.ExecuteOnMainThread.IsEmpty || UnityEngine.Object.FindObjectOfType<DoOnMainThread>() == null) return;
+            Engine.Step(1f / 30f);
+        }
     }
 
     public static GameObject Find(string name)
@@ -39,6 +145,7 @@ public static class Harness
         if (button != null) button.Press();
         else Drag(target.transform.position);
         Engine.Run(0.5f);
+        Settle();
     }
 
     public static void Drag(params Vector2[] points)
@@ -58,5 +165,6 @@ public static class Harness
     {
         Engine.KeyDown(key);
         Engine.Run(0.5f);
+        Settle();
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Xunit;
@@ -24,7 +23,7 @@ public class SaveTests
     // Lets the server's answers (other threads) come back through DoOnMainThread, until done.
     static void Settle(Func<bool> done = null)
     {
-        for (int i = 0; i < 200 && (i < 10 || (done != null && !done())); i++) { Thread.Sleep(20); Engine.Run(0.1f); }
+        for (int i = 0; i < 200 && (i < 10 || (done != null && !done())); i++) { Harness.Settle(); Engine.Run(0.1f); }
     }
 
     static bool Synced()

@@ -56,13 +56,13 @@ public class SocialTests : System.IDisposable
         Settle();
     }
 
-    // Game time for the animations, real time for the server's answers (they come on other threads).
+    // Game time for the animations; the server's answers (they come on other threads) are let in as they come.
     static void Settle()
     {
         for (int i = 0; i < 12; i++)
         {
             Engine.Run(0.25f);
-            System.Threading.Thread.Sleep(20);
+            Harness.Settle();
         }
     }
 

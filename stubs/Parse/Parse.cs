@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Parse
@@ -17,6 +18,24 @@ namespace Parse
         static readonly Random random = new Random();
         // While set (by a test), the server can't be reached: every query and save fails.
         public static bool Offline;
+        // Calls made and calls in flight (until the answer is in and the caller's continuations are queued): tests wait for none.
+        static int made, open;
+        public static int Made { get { return Volatile.Read(ref made); } }
+        public static bool Busy { get { return Volatile.Read(ref open) > 0; } }
+
+        // Runs a call on another thread, as the network would.
+        internal static Task<T> Call<T>(Func<T> work)
+        {
+            Interlocked.Increment(ref made);
+            Interlocked.Increment(ref open);
+            TaskCompletionSource<T> answer = new TaskCompletionSource<T>();
+            Task.Run(() => {
+                try { answer.SetResult(work()); }
+                catch (Exception e) { answer.SetException(e); }
+                finally { Interlocked.Decrement(ref open); }
+            });
+            return answer.Task;
+        }
 
         static void Reach()
         {
@@ -248,7 +267,7 @@ namespace Parse
                 if (estimated.ContainsKey(kvp.Key) && !ops.Any(o => o.Key == kvp.Key) && Json.Write(estimated[kvp.Key]) != kvp.Value)
                     toSave.Add(new KeyValuePair<string, Op>(kvp.Key, new Op { Kind = OpKind.Set, Value = Json.Normalize(estimated[kvp.Key]) }));
             ops.Clear();
-            return Task.Run(() => {
+            return ParseStandIn.Call<object>(() => {
                 Dictionary<string, object> row = ParseStandIn.Save(className, ObjectId, toSave);
                 ObjectId = (string)row["objectId"];
                 CreatedAt = DateTime.Parse((string)row["createdAt"]).ToUniversalTime();
@@ -256,6 +275,7 @@ namespace Parse
                 foreach (KeyValuePair<string, Op> kvp in toSave)
                     if (kvp.Value.Kind != OpKind.Delete)
                         fetched[kvp.Key] = Json.Write(row[kvp.Key]);
+                return null;
             });
         }
     }
@@ -338,12 +358,12 @@ namespace Parse
 
         public Task<IEnumerable<T>> FindAsync()
         {
-            return Task.Run(() => (IEnumerable<T>)Run(limit));
+            return ParseStandIn.Call(() => (IEnumerable<T>)Run(limit));
         }
 
         public Task<T> FirstAsync()
         {
-            return Task.Run(() => {
+            return ParseStandIn.Call(() => {
                 List<T> found = Run(1);
                 if (found.Count == 0)
                     throw new ParseException(ParseException.ErrorCode.ObjectNotFound, "No results matched the query.");
@@ -353,7 +373,7 @@ namespace Parse
 
         public Task<T> GetAsync(string objectId)
         {
-            return Task.Run(() => {
+            return ParseStandIn.Call(() => {
                 Dictionary<string, object> row = ParseStandIn.Read(className, objectId);
                 if (row == null || !constraints.All(c => c(row)))
                     throw new ParseException(ParseException.ErrorCode.ObjectNotFound, "Object not found.");

@@ -33,6 +33,8 @@ namespace UnityEngine
         public static bool QuitRequested { get; set; }
         public static int Seed { get; set; } = 1;
         public static event Action<string> Logged;
+        // Called as each frame starts (a test waits there for the work it runs on other threads).
+        public static Action FrameStarting;
         public static string PersistentDataPath
         {
             get { return persistentDataPath ?? (persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".cloverclash")); }
@@ -547,6 +549,7 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
+            FrameStarting?.Invoke();
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
