@@ -249,6 +249,20 @@ namespace UnityEngine
         public static void PointerUp(Vector2 world) => pointer.Enqueue(new KeyValuePair<int, Vector2>(2, world));
         public static void KeyDown(KeyCode k) => keysQueued.Add(k);
 
+        static Camera pointerCamera;
+
+        // The camera that sees the pointer's world point (the highest depth), else the main one, as each camera
+        // turns the screen into the world for the objects it shows.
+        static Camera PointerCamera(Vector2 world)
+        {
+            Camera seeing = LiveComponents<Camera>().Where(c => c.enabled).OrderByDescending(c => c.depth).FirstOrDefault(c =>
+            {
+                Vector3 v = c.WorldToViewportPoint(world);
+                return v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
+            });
+            return pointerCamera = seeing ?? PointerCamera();
+        }
+
         static Camera PointerCamera() => Camera.main ?? LiveComponents<Camera>().FirstOrDefault(c => c.enabled);
 
         static void ProcessInput()
@@ -262,7 +276,7 @@ namespace UnityEngine
             if (moved)
             {
                 KeyValuePair<int, Vector2> e = pointer.Dequeue();
-                Camera cam = PointerCamera();
+                Camera cam = PointerCamera(e.Value);
                 Vector3 screen = cam != null ? cam.WorldToScreenPoint(e.Value) : (Vector3)e.Value;
                 Input.mouse = new Vector3(screen.x, screen.y, 0f);
                 if (e.Key == 0) Input.held = Input.down = true;
@@ -279,7 +293,7 @@ namespace UnityEngine
         // Unity's OnMouse* messages for the top 2D collider under the pointer (the nearest to the camera: the smallest z).
         static void MouseEvents()
         {
-            Camera cam = PointerCamera();
+            Camera cam = pointerCamera != null ? pointerCamera : PointerCamera();
             Vector2 world = cam != null ? (Vector2)cam.ScreenToWorldPoint(Input.mouse) : (Vector2)Input.mouse;
             Collider2D hit = null;
             foreach (Collider2D c in LiveComponents<Collider2D>())
@@ -335,6 +349,7 @@ namespace UnityEngine
         static void ResetInput()
         {
             pointer.Clear();
+            pointerCamera = null;
             keysQueued.Clear();
             Input.keys.Clear();
             Input.held = Input.down = Input.up = false;
