@@ -23,7 +23,7 @@ public static class GameScene
         RegisterCloversPool();
 
         GameObject background = new GameObject("BackgroundImage");
-        background.AddComponent<SpriteRenderer>().sprite = Picture("BackgroundImage");
+        background.AddComponent<SpriteRenderer>().sprite = Prefabs.Picture("BackgroundImage");
         background.transform.position = new Vector3(0f, 0f, 10f);
         new GameObject("GrayscaleCamera");
 
@@ -53,12 +53,6 @@ public static class GameScene
     {
         Engine.RegisterPrefab("Scenes/Game/" + key, go);
         return go;
-    }
-
-    public static Sprite Picture(string name)
-    {
-        Texture2D texture = new Texture2D(64, 64) { name = name };
-        return Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
     }
 
     public static SkeletonAnimation Spine(GameObject go)
@@ -167,18 +161,18 @@ public static class GameScene
 
     static void FillBoard(Board board, GameObject game)
     {
-        board.BackgroundGrid = Picture("BackgroundGrid");
-        board.BackgroundGridDark = Picture("BackgroundGridDark");
-        board.BackgroundGridLight = Picture("BackgroundGridLight");
-        board.MaskCross = Picture("MaskCross");
-        board.MaskHalf = Picture("MaskHalf");
-        board.GridBlue = Picture("GridBlue");
-        board.GridGreen = Picture("GridGreen");
-        board.GridPink = Picture("GridPink");
-        board.GridPurple = Picture("GridPurple");
-        board.GridRed = Picture("GridRed");
-        board.GridYellow = Picture("GridYellow");
-        board.CloverClashOnEnd = Picture("CloverClashOnEnd");
+        board.BackgroundGrid = Prefabs.Picture("BackgroundGrid");
+        board.BackgroundGridDark = Prefabs.Picture("BackgroundGridDark");
+        board.BackgroundGridLight = Prefabs.Picture("BackgroundGridLight");
+        board.MaskCross = Prefabs.Picture("MaskCross");
+        board.MaskHalf = Prefabs.Picture("MaskHalf");
+        board.GridBlue = Prefabs.Picture("GridBlue");
+        board.GridGreen = Prefabs.Picture("GridGreen");
+        board.GridPink = Prefabs.Picture("GridPink");
+        board.GridPurple = Prefabs.Picture("GridPurple");
+        board.GridRed = Prefabs.Picture("GridRed");
+        board.GridYellow = Prefabs.Picture("GridYellow");
+        board.CloverClashOnEnd = Prefabs.Picture("CloverClashOnEnd");
 
         GameObject mud = new GameObject("Mud");
         Spine(mud);
@@ -253,7 +247,7 @@ public static class GameScene
         canvasGO.AddComponent<CanvasScaler>();
         BoosterCounter counter = canvasGO.AddComponent<BoosterCounter>();
         InGameMenu menu = canvasGO.AddComponent<InGameMenu>();
-        menu.LevelBackgroundHorizontal = Picture("LevelBackgroundHorizontal"); menu.LevelBackgroundVertical = Picture("LevelBackgroundVertical");
+        menu.LevelBackgroundHorizontal = Prefabs.Picture("LevelBackgroundHorizontal"); menu.LevelBackgroundVertical = Prefabs.Picture("LevelBackgroundVertical");
 
         GameObject main = Child(canvasGO, "MainContent");
         main.AddComponent<CanvasGroup>();
@@ -296,7 +290,7 @@ public static class GameScene
         menu.roundScoreBar = bar.transform;
         menu.potAnimator = Child(main, "PotOfGold").AddComponent<Animator>();
         menu.coinDrops = Child(main, "CoinDrops").AddComponent<ParticleSystem>();
-        menu.lockedCharmsButton = Picture("LockedCharms");
+        menu.lockedCharmsButton = Prefabs.Picture("LockedCharms");
 
         menu.boosterShuffleButton = BoosterButton(main, "BoosterShuffle", menu.shuffleCloversBooster, out counter.boosterShuffleCount);
         menu.boosterSwapButton = BoosterButton(main, "BoosterSwap", menu.changeCloversBooster, out counter.boosterSwapCount);

@@ -45,12 +45,6 @@ public static class GameTot
         return skeleton;
     }
 
-    static Sprite Picture(string name)
-    {
-        Texture2D texture = new Texture2D(64, 64) { name = name };
-        return Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-    }
-
     // "TOTwindow": the Spine window (Window_Small) with its texts and the start button.
     static GameObject HorseShoesWindow()
     {
@@ -136,10 +130,10 @@ public static class GameTot
     {
         GameObject card = Node("Card", null);
         TOT.Card script = card.AddComponent<TOT.Card>();
-        script.frontSprite = Picture("CardFront");
-        script.backSprite = Picture("CardBack");
-        script.swineySprite = Picture("Swiney");
-        script.twitchySprite = Picture("Twitchy");
+        script.frontSprite = Prefabs.Picture("CardFront");
+        script.backSprite = Prefabs.Picture("CardBack");
+        script.swineySprite = Prefabs.Picture("Swiney");
+        script.twitchySprite = Prefabs.Picture("Twitchy");
         Button cover = ButtonNode("Cover", card.transform, script.Flip);
         cover.interactable = false;
         cover.GetComponent<Image>().sprite = script.backSprite;

@@ -149,7 +149,7 @@ public static class GameTutorial
         Blocking(Shade(go, "left", new Vector2(min.x - FAR / 2f, (min.y + max.y) / 2f), new Vector2(FAR, max.y - min.y)));
         Blocking(Shade(go, "right", new Vector2(max.x + FAR / 2f, (min.y + max.y) / 2f), new Vector2(FAR, max.y - min.y)));
         for (int i = 0; i < route.Length; i += 2)
-            GameScene.Child(go, "swipe" + i / 2, origin + new Vector2(route[i], route[i + 1])).AddComponent<SpriteRenderer>().sprite = GameScene.Picture("TutorialSwipe");
+            GameScene.Child(go, "swipe" + i / 2, origin + new Vector2(route[i], route[i + 1])).AddComponent<SpriteRenderer>().sprite = Prefabs.Picture("TutorialSwipe");
         return go;
     }
 
@@ -157,7 +157,7 @@ public static class GameTutorial
     {
         GameObject go = GameScene.Child(shadow, name, centre);
         go.transform.localScale = new Vector3(size.x, size.y, 1f);
-        go.AddComponent<SpriteRenderer>().sprite = GameScene.Picture("TutorialShadow");
+        go.AddComponent<SpriteRenderer>().sprite = Prefabs.Picture("TutorialShadow");
         return go;
     }
 

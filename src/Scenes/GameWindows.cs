@@ -47,9 +47,9 @@ public static class GameWindows
             out buttons.powerFiveBuyButton, out buttons.powerFivePrice, out buttons.boosterFivePowerCount);
         buttons.clowneyUseButton = PreStartBooster(small, "ExtraSuper", buttons.useClowneyButtonPressed, buttons.buyClowneyButtonPressed,
             out buttons.clowneyBuyButton, out buttons.clowneyPrice, out buttons.boosterExtraSuperCount);
-        buttons.luckyFive = GameScene.Picture("LuckyFive");
-        buttons.powerFive = GameScene.Picture("PowerFive");
-        buttons.clowney = GameScene.Picture("Clowney");
+        buttons.luckyFive = Prefabs.Picture("LuckyFive");
+        buttons.powerFive = Prefabs.Picture("PowerFive");
+        buttons.clowney = Prefabs.Picture("Clowney");
 
         buttons.Banner = StoreBanner.Build();
         return GameScene.Prefab("PreStart", go);

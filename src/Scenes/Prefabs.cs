@@ -39,6 +39,13 @@ public static class Prefabs
         return button;
     }
 
+    // A blank picture standing for missing art, with a texture of its own.
+    public static Sprite Picture(string name)
+    {
+        Texture2D texture = new Texture2D(64, 64) { name = name };
+        return Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+    }
+
     // A Spine skeleton played by the AnimationGroup above it; it plays each of the group's keys given, under the same name.
     public static AnimationGroupItem Animated(GameObject go, params string[] keys)
     {

@@ -10,12 +10,6 @@ public static class ScratchCardPrefab
     static readonly string[] parts = { "center", "botright", "botleft", "topleft", "topright" };
     static readonly Vector2[] partPositions = { Vector2.zero, new Vector2(0.5f, -0.5f), new Vector2(-0.5f, -0.5f), new Vector2(-0.5f, 0.5f), new Vector2(0.5f, 0.5f) };
 
-    static Sprite Picture(string name)
-    {
-        Texture2D texture = new Texture2D(64, 64) { name = name };
-        return Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-    }
-
     public static GameObject Build()
     {
         GameObject card = new GameObject("Scratch card");
@@ -23,7 +17,7 @@ public static class ScratchCardPrefab
         ScratchCardController controller = card.AddComponent<ScratchCardController>();
         controller.rewardsData = new List<ScratchCardRewardData>();
         for (int i = 0; i < 3; i++)
-            controller.rewardsData.Add(new ScratchCardRewardData { nameKey = (ScratchCardKeys)i, winChance = 0.2f, occurChance = 1f, imgSprite = Picture("ScratchReward" + i), prizeWindowSprite = Picture("ScratchPrize" + i) });
+            controller.rewardsData.Add(new ScratchCardRewardData { nameKey = (ScratchCardKeys)i, winChance = 0.2f, occurChance = 1f, imgSprite = Prefabs.Picture("ScratchReward" + i), prizeWindowSprite = Prefabs.Picture("ScratchPrize" + i) });
 
         GameObject cameraGo = new GameObject("CameraMasking");
         cameraGo.transform.SetParent(card.transform, false);

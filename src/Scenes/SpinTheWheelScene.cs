@@ -52,15 +52,15 @@ public static class SpinTheWheelScene
             Award(SpinTheWheelAwardType.BoosterSwaper, 10f),
             Award(SpinTheWheelAwardType.JackPot, 1f),
         };
-        controller.coinsX10sprite = Picture("CoinsX10");
-        controller.coinsX15sprite = Picture("CoinsX15");
-        controller.coinsX25sprite = Picture("CoinsX25");
-        controller.LifeSprite = Picture("Life");
-        controller.LivesSprite = Picture("LivesX5");
-        controller.ShufflerSprite = Picture("BoosterShuffler");
-        controller.SwapperSprite = Picture("BoosterSwaper");
-        controller.JackpotSprite = Picture("JackPot");
-        controller.SebastianSprite = Picture("Sebastian");
+        controller.coinsX10sprite = Prefabs.Picture("CoinsX10");
+        controller.coinsX15sprite = Prefabs.Picture("CoinsX15");
+        controller.coinsX25sprite = Prefabs.Picture("CoinsX25");
+        controller.LifeSprite = Prefabs.Picture("Life");
+        controller.LivesSprite = Prefabs.Picture("LivesX5");
+        controller.ShufflerSprite = Prefabs.Picture("BoosterShuffler");
+        controller.SwapperSprite = Prefabs.Picture("BoosterSwaper");
+        controller.JackpotSprite = Prefabs.Picture("JackPot");
+        controller.SebastianSprite = Prefabs.Picture("Sebastian");
 
         GameObject stopper = Node("Stopper", wheelAndStuff.transform);
         stopper.transform.localPosition = new Vector3(0f, WheelRadius, 0f);
@@ -115,11 +115,5 @@ public static class SpinTheWheelScene
     static WheelAward Award(SpinTheWheelAwardType type, float probability)
     {
         return new WheelAward(type) { Probability = probability };
-    }
-
-    static Sprite Picture(string name)
-    {
-        Texture2D texture = new Texture2D(64, 64) { name = name };
-        return Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
     }
 }
