@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using static GameScene;
 
 // The "Map" scene: the main camera with MapCameraControler, "Map" (MapScript) holding the map tiles, a level point per
 // level (tagged LevelPoint) and the two ramps, all lazily loaded parts; "UI" (MapUI) with the loading fade, the top bar
@@ -33,14 +34,6 @@ public static class MapScene
         ClashWindows.Map();
     }
 
-    static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3))
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        go.transform.localPosition = localPosition;
-        return go;
-    }
-
     static GameObject Prefab(string key, GameObject go)
     {
         Engine.RegisterPrefab("Scenes/Map/" + key, go);
@@ -52,14 +45,6 @@ public static class MapScene
         go.AddComponent<SkeletonAnimation>();
         go.AddComponent<MeshRenderer>();
         return go;
-    }
-
-    static TextMesh Text(GameObject parent, string name, string text = "")
-    {
-        TextMesh t = Child(parent, name).AddComponent<TextMesh>();
-        t.text = text;
-        t.gameObject.AddComponent<MeshRenderer>();
-        return t;
     }
 
     static SpriteRenderer SpriteChild(GameObject parent, string name, string sprite = null)
