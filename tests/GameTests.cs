@@ -345,6 +345,19 @@ public class GameTests
         Assert.NotNull(Harness.Find("PreStart"));
     }
 
+    // From level 21 on, tutorials not skipped, a three-clover win puts the choose-a-reward tutorial under the level's
+    // canvas and the level ends as any win does.
+    [Fact]
+    public void AThreeCloverWinFromLevelTwentyOneOnShowsTheChooseRewardTutorialAndCompletesTheLevel()
+    {
+        Harness.StartLevel(27, 26);
+        GameUI.instance.AddScore(GlobalVar.target3);
+        Harness.Win();
+
+        Assert.NotNull(GameObject.Find("InGameCanvas/TutorialChooseReward(Clone)"));
+        Assert.Contains("progression Complete level_0027", GameAnalyticsSDK.GameAnalytics.Events);
+    }
+
     [Fact]
     public void TheBackKeyMidLevelWarnsOfTheLifeAndGivingUpGoesToTheMap()
     {

@@ -219,6 +219,26 @@ public class MapTests
         Assert.Equal(4, GlobalVar.level);
     }
 
+    // The messages button opens the messages window; once it is closed the map's buttons answer again, and the settings'
+    // button logs in and out as its label says.
+    [Fact]
+    public void TheMessagesWindowClosesBackToTheMapWhoseSettingsLogInAndOut()
+    {
+        Facebook.Unity.FBStandIn.UserId = "1001";
+        ToMap(Scores(1, 1));
+        Tap("MapUI_MapMessages");
+        Assert.NotNull(Harness.Find("MessagesTab"));
+        Tap("CloseButton");
+        Assert.Null(Harness.Find("MessagesTab"));
+
+        Tap("MapUI_Settings");
+        Assert.Equal("Log in", Harness.Find("LogOutButton").GetComponentInChildren<TextMesh>().text);
+        Tap("LogOutButton");
+        Assert.True(SocialActivities.Instance.FB_IsLoggedIn());
+        Tap("LogOutButton");
+        Assert.False(SocialActivities.Instance.FB_IsLoggedIn());
+    }
+
     // With the device offline: the time can't be had, so a day-old daily gift waits; sending lives tells there is no internet.
     [Fact]
     public void OfflineTheDailyGiftWaitsForTheTimeAndSendLifeOpensTheNoInternetWindow()

@@ -246,5 +246,15 @@ public class SocialTests : System.IDisposable
         Harness.Tap("CloseButton");
         Harness.Tap("MapUI_Achievements");
         Assert.NotNull(Harness.Find("DisconnectedFromFB(Clone)"));
+        Harness.Tap("CloseButton");
+
+        Harness.Tap("LevelPoint2");
+        Harness.Tap("FriendsButton");
+        Assert.NotNull(Harness.Find("DisconnectedFromFB(Clone)"));
+        Harness.Tap("CloseButton");
+        Harness.Tap("Button");
+        Harness.Win();
+        Harness.Tap("FriendsButton");
+        Assert.NotNull(Harness.Find("DisconnectedFromFB(Clone)"));
     }
 }

@@ -14,6 +14,7 @@ public static class GameScene
         Prefabs.EventSystem();
         camera.orthographicSize = 3.89f / camera.aspect + 0.49f;
         RegisterCloversPool();
+        GameWindows.DisconnectedFromFB = Prefab("DisconnectedFromFB", WindowPrefabs.DisconnectedFromFB()).transform;
 
         GameObject background = new GameObject("BackgroundImage");
         background.AddComponent<SpriteRenderer>().sprite = Prefabs.Picture("BackgroundImage");

@@ -7,6 +7,9 @@ using UnityEngine.UI;
 // the lose-a-life warning of the back key.
 public static class GameWindows
 {
+    // The disconnected-from-Facebook window the map uses, built with the scene (GameScene.Build).
+    public static Transform DisconnectedFromFB;
+
     static GameObject Window(string name, params string[] windowAnimations)
     {
         GameObject go = new GameObject(name);
@@ -51,6 +54,7 @@ public static class GameWindows
         leaderboard.SetActive(false);
         GameScene.Child(small, "BonusClovers");
         FriendsButton(small);
+        buttons.DisconnectedFromFBPrefab = DisconnectedFromFB;
         KeptSize(small.AddComponent<WindowAutoSet>());
 
         buttons.luckyFive = Prefabs.Picture("LuckyFive");
@@ -109,7 +113,11 @@ public static class GameWindows
     {
         GameObject go = new GameObject("MapUI_Map&PreStart");
         go.AddComponent<RectTransform>();
-        go.AddComponent<PreStartTopUI>();
+        PreStartTopUI topUI = go.AddComponent<PreStartTopUI>();
+        topUI.GetMoreLivesPrefab = GameScene.Prefab("NoMoreLives", WindowPrefabs.NoMoreLives()).transform;
+        topUI.DiscFromFBPrefab = DisconnectedFromFB;
+        GameScene.ButtonChild(go, "BuyLivesButton", topUI.BuyMoreLivesWindow);
+        GameScene.ButtonChild(go, "BuyGoldButton", topUI.buyMoreGold);
         GameScene.Text(go, "LivesText");
         GameScene.Text(go, "GoldText");
         GameScene.Child(go, "GoldBackground").AddComponent<SpriteRenderer>();
@@ -146,6 +154,8 @@ public static class GameWindows
         autoSet.xButton = new RepositionedElement();
         autoSet.outlineElements = new RepositionedElement[0];
         FriendsButton(small);
+        post.DisconnectedFromFBPrefab = DisconnectedFromFB;
+        post.TutorialChooseReward = GameScene.Prefab("TutorialChooseReward", new GameObject("TutorialChooseReward"));   // missing art: blank
 
         GameObject bonus = GameScene.Child(small, "BonusClovers");
         ScoreClovers clovers = bonus.AddComponent<ScoreClovers>();
@@ -198,6 +208,7 @@ public static class GameWindows
         GameObject go = Window("PostFailed", "Intro", "Outro");
         PostFailed post = go.AddComponent<PostFailed>();
         post.NoMoreLivesPrefab = GameScene.Prefab("NoMoreLives", WindowPrefabs.NoMoreLives());
+        post.DisconnectedFromFBPrefab = DisconnectedFromFB;
         GameObject small = Small(go);
         GameScene.AnimatedItem(go, "Buttons", "RetryButtonPressed");
         GameScene.Text(small, "LevelText");

@@ -213,7 +213,6 @@ public static class MapScene
 
         Spine(ButtonChild(content, "MapUI_Settings", mapUI.SettingsButtonClicked).gameObject);
         // The game-central button is not wired to a click: its handler is empty and would leave the map locked.
-        // The messages button's online handler is empty too (the map stays locked, as the code says); offline it tells so.
         GameObject messages = Spine(ButtonChild(content, "MapUI_MapMessages", mapUI.MapMessagesButtonClicked).gameObject);
         Text(Child(messages, "MessagesCount"), "MessagesCountText", "0");
         Spine(ButtonChild(content, "MapUI_Friends", mapUI.FriendsButtonClicked).gameObject);

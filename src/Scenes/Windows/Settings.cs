@@ -22,8 +22,10 @@ public static partial class WindowPrefabs
         ui.logOutButton = Prefabs.Child("LogOutButton", outline).transform;
         Prefabs.Button(ui.logOutButton.gameObject, () =>
         {
-            MainMenu menu = Object.FindObjectOfType<MainMenu>();   // the main menu's connect; the map has none
+            MainMenu menu = Object.FindObjectOfType<MainMenu>();   // the main menu's connect; on the map, as its label says
             if (menu != null) menu.fbConnectPressed();
+            else if (SocialActivities.Instance.FB_IsLoggedIn()) SocialActivities.Instance.FB_Logout();
+            else SocialActivities.Instance.FB_Login();
         });
         Prefabs.Child("Text", ui.logOutButton, typeof(TextMesh));
         ui.LoseLifeWarning = EndGameWindow.LoseLifeWarning();

@@ -670,6 +670,10 @@ public class MapUI : PreStartTopUI
 	
 	void MessagesButtonHandler(AnimationState state, int trackIndex)
 	{
+		state.End -= MessagesButtonHandler;
+		
+		WindowsManager.OpenWindow(WindowType.Messages, true, true);
+		WindowsManager.AttachOnWindowClosedEvent(MessagesClosed);
 	}
 	
 	void FriendsButtonHandler(AnimationState state, int trackIndex)
