@@ -15,6 +15,7 @@ public static class GameScene
         camera.orthographicSize = 3.89f / camera.aspect + 0.49f;
         RegisterCloversPool();
         GameWindows.DisconnectedFromFB = Prefab("DisconnectedFromFB", WindowPrefabs.DisconnectedFromFB()).transform;
+        GameWindows.NoMoreLives = Prefab("NoMoreLives", WindowPrefabs.NoMoreLives());
 
         GameObject background = new GameObject("BackgroundImage");
         background.AddComponent<SpriteRenderer>().sprite = Prefabs.Picture("BackgroundImage");

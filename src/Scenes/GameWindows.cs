@@ -7,8 +7,9 @@ using UnityEngine.UI;
 // the lose-a-life warning of the back key.
 public static class GameWindows
 {
-    // The disconnected-from-Facebook window the map uses, built with the scene (GameScene.Build).
+    // The disconnected-from-Facebook and no-more-lives windows the map uses, built once with the scene (GameScene.Build).
     public static Transform DisconnectedFromFB;
+    public static GameObject NoMoreLives;
 
     static GameObject Window(string name, params string[] windowAnimations)
     {
@@ -114,7 +115,7 @@ public static class GameWindows
         GameObject go = new GameObject("MapUI_Map&PreStart");
         go.AddComponent<RectTransform>();
         PreStartTopUI topUI = go.AddComponent<PreStartTopUI>();
-        topUI.GetMoreLivesPrefab = GameScene.Prefab("NoMoreLives", WindowPrefabs.NoMoreLives()).transform;
+        topUI.GetMoreLivesPrefab = NoMoreLives.transform;
         topUI.DiscFromFBPrefab = DisconnectedFromFB;
         GameScene.ButtonChild(go, "BuyLivesButton", topUI.BuyMoreLivesWindow);
         GameScene.ButtonChild(go, "BuyGoldButton", topUI.buyMoreGold);
@@ -207,7 +208,7 @@ public static class GameWindows
     {
         GameObject go = Window("PostFailed", "Intro", "Outro");
         PostFailed post = go.AddComponent<PostFailed>();
-        post.NoMoreLivesPrefab = GameScene.Prefab("NoMoreLives", WindowPrefabs.NoMoreLives());
+        post.NoMoreLivesPrefab = NoMoreLives;
         post.DisconnectedFromFBPrefab = DisconnectedFromFB;
         GameObject small = Small(go);
         GameScene.AnimatedItem(go, "Buttons", "RetryButtonPressed");
