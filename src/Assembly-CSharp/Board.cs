@@ -1608,7 +1608,7 @@ public class Board : MonoBehaviour
                     {
                         if (allMovesNumberToFill > 0)
                         {
-                            int randomRefillColumnIndex = UnityEngine.Random.Range(0, columnsToRefill.Count - 1);
+                            int randomRefillColumnIndex = UnityEngine.Random.Range(0, columnsToRefill.Count);
                             int randomRefillColumn = columnsToRefill[randomRefillColumnIndex];
                             if (columnTop[randomRefillColumn] < 0 || columnTop[randomRefillColumn] > (gridWidth - 1)) { continue; }
                             int randomRefillColumnTop = columnTop[randomRefillColumn] - changes[randomRefillColumnIndex];
@@ -1985,8 +1985,8 @@ public class Board : MonoBehaviour
 
                 do
                 {
-                    i = UnityEngine.Random.Range(0, gridWidth - 1);
-                    j = UnityEngine.Random.Range(0, gridHeight - 1);
+                    i = UnityEngine.Random.Range(0, gridWidth);
+                    j = UnityEngine.Random.Range(0, gridHeight);
                     if (cloverMatrix[i, j] != null && cloverMatrix[i, j].isSpecial == 0 && cloverMatrix[i, j].isBomb == 0)
                     {
                         cloverMatrix[i, j].isBomb = 1;

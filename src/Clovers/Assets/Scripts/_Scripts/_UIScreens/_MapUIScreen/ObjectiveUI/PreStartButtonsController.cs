@@ -455,8 +455,8 @@ public class PreStartButtonsController : MonoBehaviour
 
             do
             {
-                w = UnityEngine.Random.Range(0, GlobalVar.gridWidth - 1);
-                h = UnityEngine.Random.Range(0, GlobalVar.gridHeight - 1);
+                w = UnityEngine.Random.Range(0, GlobalVar.gridWidth);
+                h = UnityEngine.Random.Range(0, GlobalVar.gridHeight);
                 Vector2 position = new Vector2(w, h);
                 posIsValid = true;
 
