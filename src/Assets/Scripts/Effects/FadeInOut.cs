@@ -60,6 +60,7 @@ namespace TOT.Effects
 		private void EndScene()
 		{
 			GetComponent<GUITexture>().enabled = true;
+			FadeOut();
 			if (GetComponent<GUITexture>().color.a >= fadeOutColor.a - 0.05f)
 			{
 				GetComponent<GUITexture>().color = Color.clear;
@@ -85,6 +86,7 @@ namespace TOT.Effects
 
 		private void StartScene()
 		{
+			FadeIn();
 			if (GetComponent<GUITexture>().color.a <= 0.01f)
 			{
 				GetComponent<GUITexture>().color = Color.clear;
