@@ -93,9 +93,9 @@ namespace TOT.Effects
 
 			int layer = gameObject.layer;
 
-			Graphics.DrawMesh (mesh, transform.worldToLocalMatrix, materials [0], layer, null, 0);
+			Graphics.DrawMesh (mesh, transform.localToWorldMatrix, materials [0], layer, null, 0);
 			for (int i = 1; i < materials.Count; i++)
-				Graphics.DrawMesh (mesh, transform.worldToLocalMatrix, materials [i], layer, null, 0);
+				Graphics.DrawMesh (mesh, transform.localToWorldMatrix, materials [i], layer, null, 0);
 		}
 	}
 
