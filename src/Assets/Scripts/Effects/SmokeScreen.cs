@@ -18,7 +18,10 @@ namespace TOT.Effects
 		// Use this for initialization
 		void Start ()
 		{
-			lastAr = Camera.current.aspect;
+			Camera cam = ReferenceEquals (null, Camera.current) ? Camera.main : Camera.current;
+			if (cam != null) {
+				lastAr = cam.aspect;
+			}
 
 		}
 
@@ -130,10 +133,10 @@ namespace TOT.Effects
 
 		void Update ()
 		{
-			if (ReferenceEquals (null, Camera.current)) {
+			if (Camera.main == null) {
 				return;
 			}
-			float ar = Camera.current.aspect;
+			float ar = Camera.main.aspect;
 			if (ar != lastAr) {
 				lastAr = ar;
 				print (ar);
