@@ -67,7 +67,7 @@ public class TopFriendsPicturesJob : FacebookJob<TopFriendsPicturesResult>
     {
         Dictionary<string, Texture2D> images = new Dictionary<string, Texture2D>();
         List<string> names = new List<string>();
-        friends.ForEach(x =>
+        (friends ?? new List<Friend>()).ForEach(x =>
         {
             images[x.id] = x.profileImage;
             names.Add(x.firstName);
