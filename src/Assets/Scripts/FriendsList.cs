@@ -288,6 +288,7 @@ public class FriendsList : MonoBehaviour
 		}
 		else if (this.DataType == FriendsListDataType.Both)
 		{
+			this.collectedFriends = null;
 			SocialActivities.Instance.FB_GetFriends(CollectCloverFriends);
 			SocialActivities.Instance.FB_GetInvitableFriends(CollectInvitableFriends);
 		}
@@ -356,6 +357,7 @@ public class FriendsList : MonoBehaviour
 			friends.Sort((x1, x2) => { return x1.firstName.CompareTo(x2.firstName); } );
 		}
 
+		this.friends.Clear();
 		foreach (Transform child in container.transform)
 		{
 			if(child.gameObject != this.spinner.gameObject)
@@ -422,6 +424,7 @@ public class FriendsList : MonoBehaviour
 		script.Initialize(friend.id, friend.firstName, friend.profileImage, 
 			true, this.PreviewType == FriendsListPreviewType.LargeNumberedList, this.HideCheckboxes,
 			this.FriendCheckboxValueChanged);
+		script.CheckingDisabled = this._checkingDisabled;
 
 		if (this.forbiddenClickHandler != null)
 		{
