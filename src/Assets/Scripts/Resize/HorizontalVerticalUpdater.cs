@@ -77,11 +77,11 @@ public class HorizontalVerticalUpdater : MonoBehaviour
         {
             if (isLandscape)
             {
-                hvp.Horizontal = (Vector2)hvp.transform.localPosition;
+                hvp.Horizontal = hvp.transform is RectTransform ? ((RectTransform)hvp.transform).anchoredPosition : (Vector2)hvp.transform.localPosition;
             }
             else
             {
-                hvp.Vertical = (Vector2)hvp.transform.localPosition;
+                hvp.Vertical = hvp.transform is RectTransform ? ((RectTransform)hvp.transform).anchoredPosition : (Vector2)hvp.transform.localPosition;
             }
         }
     }
