@@ -323,7 +323,7 @@ public class SettingsUI : MonoBehaviour
 
 	private void SwitchBetweenHowToPlays(int newHowToPlayIndex)
 	{
-		if (!AquireButtonAction() || newHowToPlayIndex < 0 || newHowToPlayIndex >= howToPlayTransforms.Count) return;
+		if (newHowToPlayIndex < 0 || newHowToPlayIndex >= howToPlayTransforms.Count || !AquireButtonAction()) return;
 
 		howToPlayTransforms[newHowToPlayIndex].gameObject.SetActive(true);
 		string direction = (newHowToPlayIndex < howToPlayCurrent) ? "Left" : "Right";
