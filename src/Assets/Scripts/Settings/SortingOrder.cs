@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -28,6 +29,8 @@ public class SortingOrder : MonoBehaviour
 	public int OrderInLayer;
 
 	private int lastUsedOrderInLayer;
+
+	private readonly Dictionary<SpriteRenderer, int> baseSpriteOrders = new Dictionary<SpriteRenderer, int>();
 
 	void Start() 
 	{
@@ -97,9 +100,10 @@ public class SortingOrder : MonoBehaviour
 			if (newOrderInLayer == 0)
 			{
 				SpriteRenderer sr = parent.GetComponent<SpriteRenderer>();
-				if (sr != null)
+				if (sr != null && !baseSpriteOrders.TryGetValue(sr, out newOrderInLayer))
 				{
 					newOrderInLayer = sr.sortingOrder;
+					baseSpriteOrders[sr] = newOrderInLayer;
 				}
 			}
 
