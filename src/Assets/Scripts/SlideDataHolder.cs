@@ -28,6 +28,16 @@ public class SlideDataHolder : MonoBehaviour
         return result;
     }
 
+    private static string getResourcePath(UnityEngine.Object asset, int extensionLength)
+    {
+#if UNITY_EDITOR
+        string path = asset != null ? UnityEditor.AssetDatabase.GetAssetPath(asset) : string.Empty;
+        if (path.Length > ASSET_PATH_START_INDEX + extensionLength)
+            return path.Substring(ASSET_PATH_START_INDEX, path.Length - ASSET_PATH_START_INDEX - extensionLength);
+#endif
+        return null;
+    }
+
     #region XML Parse
     public static void WriteToXmlFile<T>(string filePath, T objectToWrite, bool append = false) where T : new()
     {
@@ -100,6 +110,7 @@ public class SlideDataHolder : MonoBehaviour
             xmlData.landscape = this.landscape;
             xmlData.portrait = this.portrait;
             xmlData.showButton = this.showButton;
+            xmlData.imagePath = getResourcePath(this.image, ASSET_IMAGE_EXTENSION);
             return xmlData;
         }
     }
@@ -150,7 +161,7 @@ public class SlideDataHolder : MonoBehaviour
 
         public ShadowDataHolderToXml toXmlFriendly()
         {
-            return new ShadowDataHolderToXml() { position = this.position };
+            return new ShadowDataHolderToXml() { position = this.position, shadowPrefabPath = getResourcePath(this.shadowPrefab, ASSET_PREFAB_EXTENSION) };
         }
     }
 
@@ -191,6 +202,7 @@ public class SlideDataHolder : MonoBehaviour
     public class SlideToXml
     {
         public bool enableSkipOnTap;
+        public bool isSelfeDestructive;
         public CharacterDataHolderWrap characterDataHolder;
         public TextBoxDataHolderXml textBoxDataHolder_XMLFriendly;
         public ArrowDataHolderWrap arrowDataHolder;
@@ -250,6 +262,7 @@ public class SlideDataHolder : MonoBehaviour
                 this.data[i] = new SlideWrapToXml();
                 this.data[i].id = dataIn[i].id;
                 this.data[i].slide.enableSkipOnTap = dataIn[i].slide.enableSkipOnTap;
+                this.data[i].slide.isSelfeDestructive = dataIn[i].slide.isSelfeDestructive;
                 this.data[i].slide.arrowDataHolder = dataIn[i].slide.arrowDataHolder;
                 this.data[i].slide.characterDataHolder = dataIn[i].slide.characterDataHolder;
                 this.data[i].slide.shadowDataHolder_XMLFriendly = dataIn[i].slide.shadowDataHolder.toXmlFriendly();
@@ -265,6 +278,7 @@ public class SlideDataHolder : MonoBehaviour
                 SlideWrap helper = new SlideWrap();
                 helper.id = data[i].id;
                 helper.slide.enableSkipOnTap = data[i].slide.enableSkipOnTap;
+                helper.slide.isSelfeDestructive = data[i].slide.isSelfeDestructive;
                 helper.slide.arrowDataHolder = data[i].slide.arrowDataHolder;
                 helper.slide.characterDataHolder = data[i].slide.characterDataHolder;
                 helper.slide.shadowDataHolder = data[i].slide.shadowDataHolder_XMLFriendly.toUsableData();
