@@ -147,7 +147,7 @@ public class ArrowPointController : MonoBehaviour
     {
         while (true)
         {
-            yield return StartCoroutine(executeActionSequence_Coroutine());
+            yield return executeActionSequence_Coroutine();
 
             int teleport_Index = 0, move_Index = 0, moveMoveable_Index = 0, teleportMoveable_Index = 0;
 
@@ -200,7 +200,7 @@ public class ArrowPointController : MonoBehaviour
         }
 
         yield return StartCoroutine(activeAction);
-        this.main = null;
+        this.activeAction = null;
     }
     public void stopActionSequence()
     {
