@@ -367,6 +367,7 @@ public class PreStartBoostersTutorial : Tutorial
     {
         if (leaderboard.gameObject.activeInHierarchy)
         {
+            leaderboard.GetComponent<HorizontalVerticalHighScores>().leaderboardLoadingFinished -= PreStartBoostersTutorial_leaderboardLoadingFinished;
             leaderboard.GetComponent<HorizontalVerticalHighScores>().leaderboardLoadingFinished += PreStartBoostersTutorial_leaderboardLoadingFinished;
         }
     }
@@ -383,6 +384,7 @@ public class PreStartBoostersTutorial : Tutorial
 
     private void activateLeaderBoard()
     {
+        leaderboard.GetComponent<HorizontalVerticalHighScores>().leaderboardLoadingFinished -= PreStartBoostersTutorial_leaderboardLoadingFinished;
         if (leaderboard.gameObject.activeInHierarchy)
         {
             leaderboard.GetComponentInChildren<ScrollRect>().enabled = true;
