@@ -79,7 +79,7 @@ public class FadeInOut : MonoBehaviour
     { 
         GetComponent<GUITexture>().enabled = true;
         FadeOut(); 
-        if (GetComponent<GUITexture>().color.a >= (fadeOutColor.a - 0.05))
+        if (((Vector4)(GetComponent<GUITexture>().color - fadeOutColor)).magnitude <= 0.05f)
         {
             GetComponent<GUITexture>().color = Color.clear;
             _startedOut = false;
@@ -112,7 +112,7 @@ public class FadeInOut : MonoBehaviour
     private void StartScene()
     {   
         FadeIn();
-        if (GetComponent<GUITexture>().color.a >= 0.95f)
+        if (((Vector4)(GetComponent<GUITexture>().color - fadeInColor)).magnitude <= 0.05f)
         {
             GetComponent<GUITexture>().color = Color.clear;
             _startedIn = false;
