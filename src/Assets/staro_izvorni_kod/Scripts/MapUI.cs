@@ -581,6 +581,8 @@ public class MapUI : PreStartTopUI
 				friendsOfInterest.AddRange(FBControl.Instance.ImaginaryFriends);
 				if (status != JobTerminationCode.Failure)
 					UpdateInterface(friendsOfInterest, (success != null));
+				else
+					isObtainingFacebookRequests = false;
 			}
 			catch (Exception)
 			{
