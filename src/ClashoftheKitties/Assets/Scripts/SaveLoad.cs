@@ -156,8 +156,10 @@ public static class SaveLoad
 				List<int> valueSavedListInt = (List<int>)type.GetField(fi.Name).GetValue(savedObject);
 				List<int> valueBackedUpListInt = (List<int>)type.GetField(fi.Name).GetValue(backedUpObject);
 				if (valueSavedListInt.Count>valueBackedUpListInt.Count) {
-					fieldsAndPropertiesChanged++;
-					ParseBridge.Instance.AddScoreToListInDatabase (GameStateSaver.current.savedProperties.parseId, fi.Name, valueSavedListInt.Last(), onFieldUpdatedEventListener);
+					for (int i = valueBackedUpListInt.Count; i < valueSavedListInt.Count; i++) {
+						fieldsAndPropertiesChanged++;
+						ParseBridge.Instance.AddScoreToListInDatabase (GameStateSaver.current.savedProperties.parseId, fi.Name, valueSavedListInt [i], onFieldUpdatedEventListener);
+					}
 
 				}
 				else if (valueSavedListInt.Count<valueBackedUpListInt.Count) {
