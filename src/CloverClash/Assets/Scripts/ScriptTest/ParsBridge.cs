@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System;
@@ -513,6 +514,7 @@ public class ParseBridge : MonoBehaviour {
 			using(MemoryStream memoryStream = new MemoryStream())
 			{
 				BinaryFormatter binaryFormatter = new BinaryFormatter();
+				binaryFormatter.Binder = new LocalTypesBinder();
 				memoryStream.Write(binarizedData,0,binarizedData.Length);
 				memoryStream.Seek(0,SeekOrigin.Begin);
 				
@@ -566,7 +568,7 @@ public class ParseBridge : MonoBehaviour {
 		using(MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			
+			binaryFormatter.Binder = new LocalTypesBinder();
 			memoryStream.Write(binarizedData,0,binarizedData.Length);
 			memoryStream.Seek(0,SeekOrigin.Begin);
 			
@@ -593,10 +595,33 @@ public class ParseBridge : MonoBehaviour {
 		using (MemoryStream memStream = new MemoryStream())
 		{
 			BinaryFormatter binForm = new BinaryFormatter();
+			binForm.Binder = new LocalTypesBinder();
 			memStream.Write(arrBytes, 0, arrBytes.Length);
 			memStream.Seek(0, SeekOrigin.Begin);
 			object obj = (object) binForm.Deserialize(memStream);
 			return (FacebookRequest) obj;
+		}
+	}
+
+	private sealed class LocalTypesBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = Type.GetType(typeName + ", " + assemblyName);
+			if (type == null || !IsAllowed(type))
+				throw new SerializationException("Unexpected type: " + typeName);
+			return type;
+		}
+
+		private static bool IsAllowed(Type type)
+		{
+			if (type.IsArray)
+				return IsAllowed(type.GetElementType());
+			if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(DateTime) || type == typeof(TimeSpan))
+				return true;
+			if (type.IsGenericType && type.Namespace == "System.Collections.Generic")
+				return type.GetGenericArguments().All(IsAllowed);
+			return type.Assembly == typeof(ParseBridge).Assembly;
 		}
 	}
 
@@ -1115,6 +1140,7 @@ public class ParseBridge : MonoBehaviour {
                     List<int> myListOfScoresFromJSON = myEntry.Get<IList<int>>("scoresByLevel").ToList();
                     
                     myListOfScoresFromJSON[levelToSortBy - 1] = myScoreOnLevel;
+                    myEntry["scoresByLevel"] = myListOfScoresFromJSON;
                 }
                 else   // if I wasn't
                 {
