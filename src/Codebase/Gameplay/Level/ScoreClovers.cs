@@ -183,6 +183,10 @@ public class ScoreClovers : MonoBehaviour
                         Dbg.LogError("Score clovers - Bug inside code that generates probabilities!");
                     }
                 }
+                else if (availableCloverAwardGroups.Count == 0) // no groups left, so show one of the already chosen awards again
+                {
+                    award = awards[random.Next(awards.Count)];
+                }
                 else // all other clovers get random awards
                 {
                     awardGroup = availableCloverAwardGroups[0];
@@ -191,12 +195,15 @@ public class ScoreClovers : MonoBehaviour
                 }
 
                 awards.Add(award);
-                cloverAwardGroupToCloverAwards[awardGroup].Remove(award);
-                awardGroup.NumberOfItemsInRewardSelection--;
-                
-                if (awardGroup.NumberOfItemsInRewardSelection == 0 || cloverAwardGroupToCloverAwards[awardGroup].Count == 0)
+                if (awardGroup != null)
                 {
-                    availableCloverAwardGroups.Remove(awardGroup);
+                    cloverAwardGroupToCloverAwards[awardGroup].Remove(award);
+                    awardGroup.NumberOfItemsInRewardSelection--;
+
+                    if (awardGroup.NumberOfItemsInRewardSelection == 0 || cloverAwardGroupToCloverAwards[awardGroup].Count == 0)
+                    {
+                        availableCloverAwardGroups.Remove(awardGroup);
+                    }
                 }
             }
 
