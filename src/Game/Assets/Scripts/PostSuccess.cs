@@ -44,7 +44,7 @@ public class PostSuccess : MonoBehaviour {
         GlobalVar.backKeyPressHandler.PushListener(() => xButton(), BackKeyPressHandler.State.Window);
     }
 
-    void onDestroy() {
+    void OnDestroy() {
         SocialActivities.Instance.FB_TerminateJob(this.obtainTopFriendsJobID);
         GlobalVar.backKeyPressHandler.RemoveListener();
     }
