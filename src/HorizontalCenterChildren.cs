@@ -22,7 +22,7 @@ public class HorizontalCenterChildren : MonoBehaviour {
 				mostLeft = rend.bounds.min.x;
 		}
 			
-		float center = (mostRight - mostLeft) / 2;
+		float center = (mostRight + mostLeft) / 2;
 		transform.position = new Vector2 (center, transform.position.y);
 	}
 }
