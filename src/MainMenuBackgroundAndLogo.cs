@@ -33,7 +33,7 @@ public class MainMenuBackgroundAndLogo : MonoBehaviour {
 	}
 	
 	void initializeOrientation(){
-		var aspectRatio = 0.5f;
+		var aspectRatio = (float)Screen.width / Screen.height;
 		isPortrait = aspectRatio < 1;
 		canvasScaler.matchWidthOrHeight = isPortrait ? 0f : 1f;
 		
