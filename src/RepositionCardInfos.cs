@@ -8,10 +8,10 @@ public class RepositionCardInfos : MonoBehaviour {
     public Transform swineyPortrait;
     
 	void Update () {
-        if (ReferenceEquals(null, Camera.current))
+        if (Camera.main == null)
             return;
         
-        float screenRatio = Camera.current.aspect;
+        float screenRatio = Camera.main.aspect;
 
         if (screenRatio >= 1f)
         {
