@@ -8,7 +8,8 @@ public static class Layouts
 {
     public static HorizontalVerticalPosition Position(GameObject go, Vector2 landscape, Vector2 portrait)
     {
-        HorizontalVerticalPosition position = go.GetComponent<HorizontalVerticalPosition>() ?? Prefabs.Positioned(go);
+        HorizontalVerticalPosition position = go.GetComponent<HorizontalVerticalPosition>();
+        if (position == null) position = Prefabs.Positioned(go);
         position.Horizontal = landscape;
         position.Vertical = portrait;
         return position;
@@ -16,7 +17,8 @@ public static class Layouts
 
     public static HorizontalVerticalScale Scale(GameObject go, Vector2 landscape, Vector2 portrait)
     {
-        HorizontalVerticalScale scale = go.GetComponent<HorizontalVerticalScale>() ?? go.AddComponent<HorizontalVerticalScale>();
+        HorizontalVerticalScale scale = go.GetComponent<HorizontalVerticalScale>();
+        if (scale == null) scale = go.AddComponent<HorizontalVerticalScale>();
         scale.Horizontal = landscape;
         scale.Vertical = portrait;
         return scale;
