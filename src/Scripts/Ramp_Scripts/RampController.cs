@@ -74,7 +74,7 @@ public class RampController : MonoBehaviour {
 
 	public void liftTheRampUp(){
 		rampSkeleton.state.SetAnimation(0, RAMP_ANIMATION_NAMES[RAMP_LIFT], false);
-		rampSkeleton.state.SetAnimation(1, RAMP_ANIMATION_NAMES[RAMP_UP], true);
+		rampSkeleton.state.AddAnimation(0, RAMP_ANIMATION_NAMES[RAMP_UP], true, 0);
 		this.rampLockSmallWindow.SetActive(false);
 		MasterAudio.PlaySound("RampClose");
 		GlobalVar.RampControl = null;
