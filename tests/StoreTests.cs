@@ -81,7 +81,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void WithNoLivesBuyingLivesWithGoldFillsThem()
+    public void WithNoLivesBuyingLivesWithGoldFillsThemAndWithTooLittleGoldTheStoreOpens()
     {
         ToMap(30, 0);
         Tap("LevelPoint7");
@@ -93,6 +93,21 @@ public class StoreTests
         Assert.Equal(5, Save.lives);
         Assert.Equal(30 - GlobalPrices.Lives.Price, Save.cloverGold);
         Assert.Null(Harness.Find("NoMoreLifes"));
+
+        // With too little gold the store opens; once it is closed the back key leaves the map again.
+        Save.lives = 0;
+        Save.cloverGold = 0;
+        Tap("LevelPoint7");
+        Tap("BuyButton");
+        Engine.Run(2f);
+        Assert.NotNull(StoreController.instance);
+        // the store's close button; the no-more-lives window waits behind the store with its own
+        System.Linq.Enumerable.First(Engine.AllObjects(), o => o.activeInHierarchy && o.name == "CloseButton").GetComponent<UnityEngine.UI.Button>().Press();
+        Engine.Run(3f);
+        Assert.Null(StoreController.instance);
+        Harness.Key(KeyCode.Escape);
+        Engine.Run(5f);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
     [Fact]

@@ -240,6 +240,7 @@ public class NoMoreLivesUI : MonoBehaviour
     void NoMoreGold() {
 		GameAnalytics.NewDesignEvent ("Store initiated:Map:AddLives:Buy");
         HideOverlay();
+		GlobalVar.backKeyPressHandler.RemoveListener ();
 		WindowsManager.CloseThanOpenWindow (WindowType.Store, true, true, true);
         WindowsManager.AttachOnWindowClosedEvent (delegate
         {
