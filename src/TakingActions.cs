@@ -6,6 +6,8 @@ using System.Linq;
 public class TakingActions : MonoBehaviour
 {
     public static TakingActions Instance;
+    private int pendingBombCount;
+    private int pendingDefuseKitCount;
     void Awake()
     {
         Instance = this;
@@ -23,6 +25,7 @@ public class TakingActions : MonoBehaviour
                 dict[address] = new FacebookRequest(FacebookRequestType.ClashModeBomb, Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
             }
             GameStateSaver.current.savedProperties.clashModeBombCount -= addresses.Length;
+            pendingBombCount = addresses.Length;
             try
             {
                 ParseBridge.Instance.sendFBRequests(dict, sendTimeBombRequestCallback);
@@ -56,7 +59,7 @@ public class TakingActions : MonoBehaviour
         }
         else
         {
-            GameStateSaver.current.savedProperties.clashModeBombCount += friendIDs.Length;
+            GameStateSaver.current.savedProperties.clashModeBombCount += pendingBombCount;
             WindowsManager.CloseThanOpenWindow(WindowType.DisconnectedFromInternet);
         }
     }
@@ -85,6 +88,7 @@ public class TakingActions : MonoBehaviour
                 dict[address] = new FacebookRequest(FacebookRequestType.ClashModeDefuserGift, Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
             }
             GameStateSaver.current.savedProperties.clashModeDefuseKitCount -= addresses.Length;
+            pendingDefuseKitCount = addresses.Length;
             try
             {
                 ParseBridge.Instance.sendFBRequests(dict, sendDefuseKitRequestCallback);
@@ -118,7 +122,7 @@ public class TakingActions : MonoBehaviour
         }
         else
         {
-            GameStateSaver.current.savedProperties.clashModeDefuseKitCount += friendIDs.Length;
+            GameStateSaver.current.savedProperties.clashModeDefuseKitCount += pendingDefuseKitCount;
             WindowsManager.CloseThanOpenWindow(WindowType.DisconnectedFromInternet);
         }
     }

@@ -50,7 +50,7 @@ public class ClashTests : System.IDisposable
     static string Icon() => Harness.Find("UI").GetComponent<AnimationGroup>().LastPlayed;
 
     // A enters clash mode from the map and sends B a bomb it buys with gold (or a defuse kit).
-    void ASends(string tab, string buy)
+    void ASends(string tab, string buy, bool serverDown = false)
     {
         Play("A", 100);
         Harness.Tap("EnterClashButton");
@@ -59,6 +59,7 @@ public class ClashTests : System.IDisposable
         Assert.NotNull(Harness.Find("ClashMenu(Clone)"));
         Harness.Tap(tab);
         Harness.Tap(buy);
+        Parse.ParseStandIn.Offline = serverDown;
         Harness.Tap("SendButton");
     }
 
@@ -118,6 +119,17 @@ public class ClashTests : System.IDisposable
         Harness.Tap("ApplyActionButton");
         Assert.NotNull(Harness.Find("ClashMenu(Clone)"));
         Assert.Equal(new[] { "BOB" }, CheckedFriends());
+    }
+
+    // The server can't be reached when A sends: the bomb bought is given back.
+    [Fact]
+    public void ABombThatCantBeSentIsKept()
+    {
+        Play("B");
+        ASends("BombsTab", "BuyBomb", true);
+        Assert.Equal(100 - GlobalPrices.ClashModeBomb, Save.cloverGold);
+        Assert.Equal(1, Save.clashModeBombCount);
+        Assert.StartsWith("You are not connected to the internet", Harness.Find("InfoText").GetComponent<TextMesh>().text);
     }
 
     [Fact]
