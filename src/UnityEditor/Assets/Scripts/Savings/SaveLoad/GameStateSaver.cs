@@ -519,16 +519,18 @@ public class GameStateSaver
     {
         Dictionary<string, int> ReturnDict = new Dictionary<string, int>();
 
-        foreach (KeyValuePair<string, int> element in currentLocal) {
-            ReturnDict[element.Key] = element.Value;
-        }
-
         foreach (KeyValuePair<string, int> element in backupLocal) {
             ReturnDict[element.Key] = element.Value;
         }
 
         foreach (KeyValuePair<string, int> element in currentOnline) {
             ReturnDict[element.Key] = element.Value;
+        }
+
+        foreach (KeyValuePair<string, int> element in currentLocal) {
+            if (!backupLocal.ContainsKey(element.Key) || backupLocal[element.Key] != element.Value) {
+                ReturnDict[element.Key] = element.Value;
+            }
         }
 
 
