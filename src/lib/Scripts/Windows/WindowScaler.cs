@@ -19,8 +19,8 @@ public class WindowScaler : MonoBehaviour
     {
         float aspectRatio = mainCamera.aspect;
 
-        if (GlobalVar.areFloatsEqual(screenWidth, Screen.width) ||
-            GlobalVar.areFloatsEqual(screenHeight, Screen.height))
+        if (!GlobalVar.areFloatsEqual(screenWidth, Screen.width) ||
+            !GlobalVar.areFloatsEqual(screenHeight, Screen.height))
         {
             UpdateWindowOrientation();
         }
