@@ -17,7 +17,7 @@ public class BackgroundController : MonoBehaviour
 		}
 		catch (Exception exc)
 		{
-			Dbg.LogError("No reference - no problem!\n" + exc.StackTrace);
+			Debug.LogError("No reference - no problem!\n" + exc.StackTrace);
 		}
 	}
 

@@ -67,7 +67,7 @@ public class CenterPosition : MonoBehaviour {
 					return current.ViewportToWorldPoint(new Vector3(1, 0.5f , 0));
 				break;
 			default:
-				Dbg.LogError("Center settings are not properly set! GameObject : " + name);
+				Debug.LogError("Center settings are not properly set! GameObject : " + name);
 				break;
 		}
 		

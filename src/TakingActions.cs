@@ -16,7 +16,7 @@ public class TakingActions : MonoBehaviour
     #region Time bomb
     public void SendTimeBomb(string[] addresses)
     {
-        Dbg.Log("SENDING A BOMB");
+        Debug.Log("SENDING A BOMB");
         if (GameStateSaver.current.savedProperties.clashModeBombCount >= addresses.Length)
         {
             Dictionary<string, FacebookRequest> dict = new Dictionary<string, FacebookRequest>();
@@ -32,7 +32,7 @@ public class TakingActions : MonoBehaviour
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
     }
@@ -67,11 +67,11 @@ public class TakingActions : MonoBehaviour
     {
         if (res.Error != null)
         {
-            Dbg.Log(res.Error);
+            Debug.Log(res.Error);
         }
         else
         {
-            Dbg.Log("Bomb sent!");
+            Debug.Log("Bomb sent!");
         }
     }
     #endregion 
@@ -79,7 +79,7 @@ public class TakingActions : MonoBehaviour
     #region Defuse kit
     public void SendDefuseKit(string[] addresses)
     {
-        Dbg.Log("SENDING A DEFUSE KIT");
+        Debug.Log("SENDING A DEFUSE KIT");
         if (GameStateSaver.current.savedProperties.clashModeDefuseKitCount >= addresses.Length)
         {
             Dictionary<string, FacebookRequest> dict = new Dictionary<string, FacebookRequest>();
@@ -95,7 +95,7 @@ public class TakingActions : MonoBehaviour
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
     }
@@ -130,11 +130,11 @@ public class TakingActions : MonoBehaviour
     {
         if (res.Error != null)
         {
-            Dbg.Log(res.Error);
+            Debug.Log(res.Error);
         }
         else
         {
-            Dbg.Log("Defuse kit sent!");
+            Debug.Log("Defuse kit sent!");
         }
     }
     #endregion 
@@ -142,7 +142,7 @@ public class TakingActions : MonoBehaviour
     #region Ask for Defuse Kit
     public void AskForDefuseKit(string[] addresses)
     {
-        Dbg.Log("ASKING FOR A DEFUSE KIT");
+        Debug.Log("ASKING FOR A DEFUSE KIT");
         Facebook.Unity.FB.AppRequest("Asking for a trap remover",
             Facebook.Unity.OGActionType.ASKFOR,
             "DEFUSE_KIT_OBJECT_ID",
@@ -153,7 +153,7 @@ public class TakingActions : MonoBehaviour
     }
     void DefuseKitAskedForCallback(Facebook.Unity.IAppRequestResult res)
     {
-        Dbg.Log("Defuse kit sent!");
+        Debug.Log("Defuse kit sent!");
     }
     #endregion
 
@@ -183,7 +183,7 @@ public class TakingActions : MonoBehaviour
                 }
                 catch (Exception e)
                 {
-                    Dbg.LogException(e);
+                    Debug.LogException(e);
                 }
             }
         }
@@ -237,7 +237,7 @@ public class TakingActions : MonoBehaviour
                 }
                 catch (Exception e)
                 {
-                    Dbg.LogException(e);
+                    Debug.LogException(e);
                 }
             }
         }
@@ -283,7 +283,7 @@ public class TakingActions : MonoBehaviour
         BombDidNotExplodeEvent();
         GameStateSaver.current.savedProperties.clashModeDefuseKitCount--;
         SaveLoad.Save();
-        Dbg.Log("Bomb defused");
+        Debug.Log("Bomb defused");
         return true;
     }
 }

@@ -249,7 +249,7 @@ public class Board : MonoBehaviour
     //Benchmark function - Logs the message and elapsed time in miliseconds
     private void LogTime(string message)
     {
-        Dbg.Log(message + " - " + (Environment.TickCount - ticks));
+        Debug.Log(message + " - " + (Environment.TickCount - ticks));
         SetTime();
     }
 

@@ -53,7 +53,7 @@ public class ClashModeWindow : CanvasWindow
 		}
 		catch
 		{
-			Dbg.Log("Clash mode no bailout price text mesh");
+			Debug.Log("Clash mode no bailout price text mesh");
 		}
 
 		// initializing windows depending on type

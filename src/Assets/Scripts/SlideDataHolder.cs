@@ -80,7 +80,7 @@ public class SlideDataHolder : MonoBehaviour
             SlidesPacked wrapper = new SlidesPacked();
             wrapper.addXmlFriendlyData(storedData);
             WriteToXmlFile(Application.persistentDataPath + FILENAME, wrapper);
-            Dbg.LogError("Changes on tutorial are successfully saved!");
+            Debug.LogError("Changes on tutorial are successfully saved!");
         }
     }
     #endregion

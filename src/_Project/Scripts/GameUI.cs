@@ -237,7 +237,7 @@ public class GameUI : MonoBehaviour
             {
                 // Special case: Unlimited lives
                 GameStateSaver.current.savedProperties.lives++;
-                Dbg.Log("This life is free!!!");
+                Debug.Log("This life is free!!!");
             }
             else
             {
@@ -346,7 +346,7 @@ public class GameUI : MonoBehaviour
         if (!GlobalVar.isBailedout || GameStateSaver.current.savedProperties.cloverGold < GlobalPrices.ClashModeBailout)
         {
             TakingActions.Instance.BombExplodedEvent();
-            Dbg.Log("Bomb exploded!");
+            Debug.Log("Bomb exploded!");
 
             if (GameStateSaver.current.savedProperties.scoresByLevel.Count > 0)
             {

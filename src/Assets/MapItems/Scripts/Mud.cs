@@ -71,7 +71,7 @@ public class Mud : MonoBehaviour
 
     private void checkPercent(Spine.AnimationState state, int trackIndex)
     {
-        Dbg.Log(state.ToString());
+        Debug.Log(state.ToString());
     }
 
 }

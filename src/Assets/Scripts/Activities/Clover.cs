@@ -247,7 +247,7 @@ public class Clover : MonoBehaviour {
 					if (iceCoverSpine == null) {
 						iceCoverSpine = CloversPool.GetIce ();
 					}
-					Dbg.Log ("Ice cover created at (" + Mathf.RoundToInt (v.x) + ", " + Mathf.RoundToInt (toPos.y) + ") " + iceCoverSpine);
+					Debug.Log ("Ice cover created at (" + Mathf.RoundToInt (v.x) + ", " + Mathf.RoundToInt (toPos.y) + ") " + iceCoverSpine);
 					
 					iceCoverSpine.transform.parent = this.gameObject.transform;
 					iceCoverSpine.transform.localPosition = new Vector3 (0, -0.4825f, -0.5f);
@@ -410,7 +410,7 @@ public class Clover : MonoBehaviour {
 	}
 	private void isSpecialExplosion(bool combinedUsualExplosion=false){
 		if (iceCoverSpine != null) {
-			Dbg.Log ("Ice animation started at (" + xCoord + ", " + yCoord + ") " + iceCoverSpine.ToString ());
+			Debug.Log ("Ice animation started at (" + xCoord + ", " + yCoord + ") " + iceCoverSpine.ToString ());
 			isSpecial = 2;
 			iceAnimation = GlobalVar.ICE_ANIMATIONS [2];
 
@@ -426,7 +426,7 @@ public class Clover : MonoBehaviour {
 			if (combinedUsualExplosion) {
 				explodeCloverAndSetBackExplosion ();
 			} else {
-				Dbg.Log ("Is special at (" + xCoord + ", " + yCoord + ") is " + isSpecial);
+				Debug.Log ("Is special at (" + xCoord + ", " + yCoord + ") is " + isSpecial);
 				switch (isSpecial) {
 				case 0:
 					switch (isBomb) {

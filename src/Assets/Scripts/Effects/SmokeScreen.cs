@@ -127,7 +127,7 @@ namespace TOT.Effects
 				_trailTween = LeanTween.moveSplineLocal (trail.gameObject, path, 2.5f).setEase (LeanTweenType.linear).setOrientToPath (false).setLoopClamp ();
 
 			} catch (Exception exc) {
-				Dbg.LogError ("Nije problem ovaj errror \n"+exc.StackTrace);
+				Debug.LogError ("Nije problem ovaj errror \n"+exc.StackTrace);
 			}
 		}
 

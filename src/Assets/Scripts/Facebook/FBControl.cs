@@ -85,7 +85,7 @@ public class FBControl : MonoBehaviour
         {
             if (Time.time > job.ExpirationTime)
             {
-                Dbg.Log("Facebook job " + job.RequestID + " expired");
+                Debug.Log("Facebook job " + job.RequestID + " expired");
                 job.Terminate();
             }
         }
@@ -117,7 +117,7 @@ public class FBControl : MonoBehaviour
         }
         else
         {
-            Dbg.Log("Facebook login failed: " + result.Error);
+            Debug.Log("Facebook login failed: " + result.Error);
         }
 
         if (OnFacebookLogInOut != null)
@@ -289,7 +289,7 @@ public class FBControl : MonoBehaviour
         }
         catch (Exception e)
         {
-            Dbg.LogException(e);
+            Debug.LogException(e);
             pictureObtained(null);
         }
     }

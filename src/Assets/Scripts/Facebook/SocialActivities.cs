@@ -147,7 +147,7 @@ public class SocialActivities : MonoBehaviour
 
     void RequestSent(IAppRequestResult result)
     {
-        Dbg.Log("Facebook request sent" + (string.IsNullOrEmpty(result.Error) ? string.Empty : ", error: " + result.Error));
+        Debug.Log("Facebook request sent" + (string.IsNullOrEmpty(result.Error) ? string.Empty : ", error: " + result.Error));
     }
 
     // Opens the game's Facebook page; the prize for liking it comes with the initializer.
@@ -201,7 +201,7 @@ public class SocialActivities : MonoBehaviour
         {
             if (!string.IsNullOrEmpty(result.Error) || result.Cancelled)
             {
-                Dbg.Log("Sharing on wall not done: " + result.Error);
+                Debug.Log("Sharing on wall not done: " + result.Error);
                 return;
             }
             if (shared != null)
@@ -213,7 +213,7 @@ public class SocialActivities : MonoBehaviour
     {
         Social.ReportProgress(achievement.ToString(), progress, (bool success) =>
         {
-            Dbg.Log("Achievement " + achievement + (success ? " posted" : " not posted"));
+            Debug.Log("Achievement " + achievement + (success ? " posted" : " not posted"));
         });
     }
 }

@@ -35,7 +35,7 @@ public class BonusGameKeyspace : LocalisationKeyspace<BonusGameKeys> {
         if (text != null) {
             text.text = str;
         } else {
-            Dbg.LogError("No Text nor TextMesh component on gameObject " + gameObject.name);
+            Debug.LogError("No Text nor TextMesh component on gameObject " + gameObject.name);
         }
     }
 }

@@ -36,7 +36,7 @@ public class LocalisationController : MonoBehaviour {
             currentLanguageValues = languageManager.RawTextDatabase;
             availableLanguages = languageManager.GetSupportedLanguages();
         } else {
-            Dbg.LogError("No languages are created!, Open the Smart Localization plugin at Window->Smart Localization and create your language!");
+            Debug.LogError("No languages are created!, Open the Smart Localization plugin at Window->Smart Localization and create your language!");
         }
 
         SmartLocalization.LanguageManager.Instance.OnChangeLanguage += OnLanguageChanged;

@@ -23,7 +23,7 @@ public abstract class LocalisationKeyspace<T> : MonoBehaviour {
         } else if (text != null) {
             text.text = str;
         } else {
-            Dbg.LogError("No Text nor TextMesh component on gameObject " + gameObject.name);
+            Debug.LogError("No Text nor TextMesh component on gameObject " + gameObject.name);
         }
     }
 

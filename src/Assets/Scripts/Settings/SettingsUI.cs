@@ -241,7 +241,7 @@ public class SettingsUI : MonoBehaviour
         }
         catch (System.NullReferenceException exception) 
         {
-            Dbg.Log("Exiting game scene! " + exception.StackTrace);
+            Debug.Log("Exiting game scene! " + exception.StackTrace);
         }
 	}
 

@@ -405,48 +405,48 @@ public class SpinTheWheelController : MonoBehaviour
         switch(previousAward.AwardType)
         {
             case SpinTheWheelAwardType.CoinsX10:
-                Dbg.Log("You won " + SpinTheWheelAwardType.CoinsX10.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.CoinsX10.ToString(), null);
                 GameStateSaver.current.savedProperties.cloverGold += 10;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "cloverGold", 10, "cloverGold", "SuperSpin_Prize");
                 break;
 
             case SpinTheWheelAwardType.CoinsX15:
-                Dbg.Log("You won " + SpinTheWheelAwardType.CoinsX15.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.CoinsX15.ToString(), null);
                 GameStateSaver.current.savedProperties.cloverGold += 15;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "cloverGold", 15, "cloverGold", "SuperSpin_Prize");
                 break;
 
             case SpinTheWheelAwardType.CoinsX25:
-                Dbg.Log("You won " + SpinTheWheelAwardType.CoinsX25.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.CoinsX25.ToString(), null);
                 GameStateSaver.current.savedProperties.cloverGold += 25;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "cloverGold", 25, "cloverGold", "SuperSpin_Prize");
                 break;
 
             case SpinTheWheelAwardType.Life:
             case SpinTheWheelAwardType.LifeHP:
-                Dbg.Log("You won " + SpinTheWheelAwardType.Life.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.Life.ToString(), null);
                 GlobalVar.SendFBrequestToMyself(FacebookRequestType.LifeGift, "Sebastian");
                 break;
 
             case SpinTheWheelAwardType.LivesX5:
-                Dbg.Log("You won " + SpinTheWheelAwardType.LivesX5.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.LivesX5.ToString(), null);
                 GlobalVar.SendFBrequestToMyself(FacebookRequestType.SetOfLivesGift, "Sebastian");
                 break;
 
             case SpinTheWheelAwardType.BoosterShuffler:
-                Dbg.Log("You won " + SpinTheWheelAwardType.BoosterShuffler.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.BoosterShuffler.ToString(), null);
                 GameStateSaver.current.savedProperties.shuffleCount++;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "itemCount", 1, "shuffleCount", "SuperSpin_Prize");
                 break;
 
             case SpinTheWheelAwardType.BoosterSwaper:
-                Dbg.Log("You won " + SpinTheWheelAwardType.BoosterSwaper.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.BoosterSwaper.ToString(), null);
                 GameStateSaver.current.savedProperties.changeCloversCount++;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "itemCount", 1, "changeCloversCount", "SuperSpin_Prize");
                 break;
 
             case SpinTheWheelAwardType.JackPot:
-                Dbg.Log("You won " + SpinTheWheelAwardType.JackPot.ToString(), null);
+                Debug.Log("You won " + SpinTheWheelAwardType.JackPot.ToString(), null);
                 GameStateSaver.current.savedProperties.cloverGold += 1000;
                 GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "cloverGold", 1000, "cloverGold", "SuperSpin_Prize");
                 break;

@@ -84,7 +84,7 @@ public class ShoppingController : MonoBehaviour
 
     private void Buy(string sku, Dictionary<string, int> contents)
     {
-        Dbg.Log("Purchase asked for: " + sku);
+        Debug.Log("Purchase asked for: " + sku);
         pendingPurchases[sku] = contents;
         OpenIAB.purchaseProduct(sku);
     }
@@ -117,13 +117,13 @@ public class ShoppingController : MonoBehaviour
         properties.OnPropertyChanged("superSpinCount");
         SaveLoad.Save();
         OpenIAB.consumeProduct(purchase);
-        Dbg.Log("Purchase done: " + sku);
+        Debug.Log("Purchase done: " + sku);
     }
 
     public void PurchaseFailed(int errorCode, string error)
     {
         pendingPurchases.Clear();
-        Dbg.Log("Purchase failed: " + errorCode + " " + error);
+        Debug.Log("Purchase failed: " + errorCode + " " + error);
     }
 
     void VideoWatched(string zoneKey)

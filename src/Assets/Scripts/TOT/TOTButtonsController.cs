@@ -30,7 +30,7 @@ public class TOTButtonsController : MonoBehaviour
 
     void GameEnded(int earnedGold, bool swineyCardOpened)
     {
-        Dbg.Log("TOT ended, gold earned: " + earnedGold);
+        Debug.Log("TOT ended, gold earned: " + earnedGold);
 
         Board board = FindObjectOfType<Board>();
         if (board != null)

@@ -181,7 +181,7 @@ public class ArrowPointController : MonoBehaviour
     {
         if (this.activeAction != null)
         {
-            Dbg.Log("Jump in middle of other action. Not problem for now.");
+            Debug.Log("Jump in middle of other action. Not problem for now.");
         }
 
         switch (action)

@@ -23,7 +23,7 @@ public class InitializeLocalizedSprite : MonoBehaviour
             }
             catch
             {
-                Dbg.Log("No SpriteRenderer available");
+                Debug.Log("No SpriteRenderer available");
             }
         }
         else
@@ -42,7 +42,7 @@ public class InitializeLocalizedSprite : MonoBehaviour
             }
             catch
             {
-                Dbg.Log("No Image component available");
+                Debug.Log("No Image component available");
             }
 
         }

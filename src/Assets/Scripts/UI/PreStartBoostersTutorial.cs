@@ -209,7 +209,7 @@ public class PreStartBoostersTutorial : Tutorial
         }
         catch (System.NullReferenceException e)
         {
-            Dbg.Log("Not in prestart area\n" + e.StackTrace);
+            Debug.Log("Not in prestart area\n" + e.StackTrace);
         }
     }
 

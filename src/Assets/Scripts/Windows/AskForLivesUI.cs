@@ -171,7 +171,7 @@ public class AskForLivesUI : CanvasWindow
 		}
 		catch (Exception ex)
 		{
-			Dbg.LogException(ex, null);
+			Debug.LogException(ex, null);
 		}
 	}
 }

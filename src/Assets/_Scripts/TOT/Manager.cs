@@ -99,13 +99,13 @@ namespace TOT{
             {
                 Destroy(go);
             }
-            catch { Dbg.Log("No settings opened"); }
+            catch { Debug.Log("No settings opened"); }
             try
             {
                 transform.FindChild("root").FindChild("Background").
                     FindChild("SmokeScreen").GetComponent<Effects.SmokeScreen>().cancelTween();
             }
-            catch { Dbg.Log("Can't cancel Tween"); }
+            catch { Debug.Log("Can't cancel Tween"); }
            
             OnGameEnd(null);
         }

@@ -44,16 +44,16 @@ public class LoadTransformPositions : MonoBehaviour
 			}
 			else
 			{
-				Dbg.LogError("Child " + childName + " is not found. Consider not to apply prefab.");
+				Debug.LogError("Child " + childName + " is not found. Consider not to apply prefab.");
 				if (ppi.transformToSave != null)
 				{
-					Dbg.LogError("Local position is: (" + ppi.transformToSave.positionX + "," + ppi.transformToSave.positionY + "," + ppi.transformToSave.positionZ + ") " +
+					Debug.LogError("Local position is: (" + ppi.transformToSave.positionX + "," + ppi.transformToSave.positionY + "," + ppi.transformToSave.positionZ + ") " +
 						"\nLocal rotation is: (" + ppi.transformToSave.rotationX + "," + ppi.transformToSave.rotationY + "," + ppi.transformToSave.rotationZ + "," +  ppi.transformToSave.rotationW + ") " +
 						"\nLocal scale is: (" + ppi.transformToSave.scaleX + "," + ppi.transformToSave.scaleY + "," + ppi.transformToSave.scaleZ + ")");
 				}
 				else
 				{
-					Dbg.LogError("Local position is: (" + ppi.rectTransformToSave.positionX + "," + ppi.rectTransformToSave.positionY + "," + ppi.rectTransformToSave.positionZ + ") " +
+					Debug.LogError("Local position is: (" + ppi.rectTransformToSave.positionX + "," + ppi.rectTransformToSave.positionY + "," + ppi.rectTransformToSave.positionZ + ") " +
 						"\nLocal rotation is: (" + ppi.rectTransformToSave.rotationX + "," + ppi.rectTransformToSave.rotationY + "," + ppi.rectTransformToSave.rotationZ + "," + ppi.rectTransformToSave.rotationW + ") " +
 						"\nLocal scale is: (" + ppi.rectTransformToSave.scaleX + "," + ppi.rectTransformToSave.scaleY + "," + ppi.rectTransformToSave.scaleZ + ") " +
 						"\nWidth and height are: (" + ppi.rectTransformToSave.width + "," + ppi.rectTransformToSave.height + ")" + 
@@ -66,24 +66,24 @@ public class LoadTransformPositions : MonoBehaviour
 				{
 					try 
 					{
-						Dbg.LogError("Horizontal scale is: (" + ppi.horizontalScale.x + "," + ppi.horizontalScale.y + ") " + 
+						Debug.LogError("Horizontal scale is: (" + ppi.horizontalScale.x + "," + ppi.horizontalScale.y + ") " + 
 							"\nVertical scale is: (" + ppi.verticalScale.x + "," + ppi.verticalScale.y + ")");
 					}
 					catch (System.NullReferenceException e)
 					{
-						Dbg.LogError("No scale for child " + childName + "\n\n" + e.StackTrace);
+						Debug.LogError("No scale for child " + childName + "\n\n" + e.StackTrace);
 					}
 				}
 				if (childTransform == null || childTransform.GetComponent<HorizontalVerticalPosition>() != null)
 				{
 					try 
 					{
-						Dbg.LogError("Horizontal position is: (" + ppi.horizontalPosition.x + "," + ppi.horizontalPosition.y + ") " + 
+						Debug.LogError("Horizontal position is: (" + ppi.horizontalPosition.x + "," + ppi.horizontalPosition.y + ") " + 
 							"\nVertical position is: (" + ppi.verticalPosition.x + "," + ppi.verticalPosition.y + ")");
 					}
 					catch (System.NullReferenceException e)
 					{
-						Dbg.LogError("No position for child " + childName + "\n\n" + e.StackTrace);
+						Debug.LogError("No position for child " + childName + "\n\n" + e.StackTrace);
 					}
 				}
 			}

@@ -32,7 +32,7 @@ public class BackKeyPressHandler : LifetimeKeyPressHandler<Stack>
 
 	public static void ForbidEscapeButton()
 	{
-		Dbg.Log("Cant escape from this");
+		Debug.Log("Cant escape from this");
 	}
 
 	protected override void Awake()
@@ -55,7 +55,7 @@ public class BackKeyPressHandler : LifetimeKeyPressHandler<Stack>
 			if (!enableBackToMainMenu)
 			{
 				onKeyPressFunc.Clear();
-				PushListener(() => Dbg.Log("Cant go back to main menu."), State.Map);
+				PushListener(() => Debug.Log("Cant go back to main menu."), State.Map);
 			}
 			else
 			{

@@ -586,7 +586,7 @@ public class MapUI : PreStartTopUI
 			}
 			catch (Exception)
 			{
-				Dbg.Log("Probably loged out before FB requests are received");
+				Debug.Log("Probably loged out before FB requests are received");
 			}
 		});
 	}

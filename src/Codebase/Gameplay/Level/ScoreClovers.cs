@@ -161,7 +161,7 @@ public class ScoreClovers : MonoBehaviour
                     if (awardGroup == null)
                     {
                         awardGroup = availableCloverAwardGroups[0];
-                        Dbg.LogError("Score clovers - Bug inside code that generates probabilities!");
+                        Debug.LogError("Score clovers - Bug inside code that generates probabilities!");
                     }
 
                     probability = random.Next(100) / 100.0f;
@@ -180,7 +180,7 @@ public class ScoreClovers : MonoBehaviour
                     if (award == null)
                     {
                         award = cloverAwardsPerGroup[0];
-                        Dbg.LogError("Score clovers - Bug inside code that generates probabilities!");
+                        Debug.LogError("Score clovers - Bug inside code that generates probabilities!");
                     }
                 }
                 else if (availableCloverAwardGroups.Count == 0) // no groups left, so show one of the already chosen awards again

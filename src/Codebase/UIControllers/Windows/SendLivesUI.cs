@@ -106,7 +106,7 @@ public class SendLivesUI : CanvasWindow
         }
         catch (Exception ex)
         {
-            Dbg.LogException(ex);
+            Debug.LogException(ex);
         }
 
         GetComponent<AnimationGroup>().PlayAnimation("SendPressed", false, true, false, SendButtonPressedAnimationEnd);

@@ -404,7 +404,7 @@ public class PostSuccess : MonoBehaviour {
                         height: 161,
                         callback: this.SetHighScoreImages);
                 } catch (Exception) {
-                    Dbg.Log("Results screen probably disabled already");
+                    Debug.Log("Results screen probably disabled already");
                 }
 
 
@@ -414,7 +414,7 @@ public class PostSuccess : MonoBehaviour {
                     this.NoInternetConnectionText.gameObject.SetActive(true);
                     Leaderboard.setActiveSelf(false);
                 } catch (Exception) {
-                    Dbg.Log("Results screen probably disabled already");
+                    Debug.Log("Results screen probably disabled already");
                 }
 
 
@@ -431,7 +431,7 @@ public class PostSuccess : MonoBehaviour {
         try {
             base.GetComponentInChildren<HorizontalVerticalHighScores>().SetHighScoreImages(base.GetComponentInChildren<WindowAutoSet>().isLandscapeNow, requestID, topFriendsPictures, jobTerminationCode);
         } catch (Exception) {
-            Dbg.Log("Results screen probably disabled already");
+            Debug.Log("Results screen probably disabled already");
         }
     }
 

@@ -102,7 +102,7 @@ public class ProfilePictureLoader : MapInteractibleObject
 		}
 		catch
 		{
-			Dbg.Log("Probably logged out before image is obtained");
+			Debug.Log("Probably logged out before image is obtained");
 		}
 	}
 

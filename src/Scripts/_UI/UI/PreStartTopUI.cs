@@ -91,7 +91,7 @@ public class PreStartTopUI : MonoBehaviour
 		}
 		catch
 		{
-			Dbg.LogError("Prevented TOT canvases from not showing (I hope so)");
+			Debug.LogError("Prevented TOT canvases from not showing (I hope so)");
 		}
 	}
 
@@ -130,7 +130,7 @@ public class PreStartTopUI : MonoBehaviour
 
 	protected void initAndGet_BuyMoreGold()
 	{
-		Dbg.LogError("Store initiated:");
+		Debug.LogError("Store initiated:");
 		WindowsManager.OpenWindow(WindowType.Store, true, true);
 	}
 

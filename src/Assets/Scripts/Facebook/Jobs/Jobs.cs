@@ -119,7 +119,7 @@ public class FriendPictureJob : FacebookJob<Texture2D>
         }
         else
         {
-            Dbg.LogError("Probably no internet connection so FB picture can not be obtained\n\nFbResult error: " + fbResult.Error);
+            Debug.LogError("Probably no internet connection so FB picture can not be obtained\n\nFbResult error: " + fbResult.Error);
         }
     }
 

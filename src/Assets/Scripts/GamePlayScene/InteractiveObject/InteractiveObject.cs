@@ -73,7 +73,7 @@ public class InteractiveObject : MonoBehaviour
             TapCountdown = -1;
         }
 
-        Dbg.Log("TapCountdown " + TapCountdown, null);
+        Debug.Log("TapCountdown " + TapCountdown, null);
     }
 
     void GenerateAward()
@@ -86,7 +86,7 @@ public class InteractiveObject : MonoBehaviour
         AwardType currentAward = Awards[rnd.Next(Awards.Count)];
         Awards.Remove(currentAward);
 
-        Dbg.Log("Player got an award " + currentAward, null);
+        Debug.Log("Player got an award " + currentAward, null);
 
         AwardCooldownTime = Time.time + AwardCooldown;
     }

@@ -113,7 +113,7 @@ public class ScratchCardController : MonoBehaviour
 
     public void invokeEndEvent()
     {
-        Dbg.Log(WonReward != null ? "Scratch card won: " + WonReward.nameKey : "Scratch card: no reward won");
+        Debug.Log(WonReward != null ? "Scratch card won: " + WonReward.nameKey : "Scratch card: no reward won");
         isPlaying = false;
         gameObject.SetActive(false);
     }

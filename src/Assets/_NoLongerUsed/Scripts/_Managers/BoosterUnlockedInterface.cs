@@ -66,7 +66,7 @@ public class BoosterUnlockedInterface : MonoBehaviour
 			switch(BoosterUnlockInfo.index)
 			{
 				case 0:
-					Dbg.LogError("Can not unlock " + LocalisationController.getStringForCurrentLanguage(BoosterKeys.Booster_InGame_Shuffle_Name.ToString()));
+					Debug.LogError("Can not unlock " + LocalisationController.getStringForCurrentLanguage(BoosterKeys.Booster_InGame_Shuffle_Name.ToString()));
 					break;
 				case 1:
 					name.text = LocalisationController.getStringForCurrentLanguage(BoosterKeys.Booster_InGame_Swap_Name.ToString());

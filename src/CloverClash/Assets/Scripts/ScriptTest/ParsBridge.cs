@@ -282,7 +282,7 @@ public class ParseBridge : MonoBehaviour {
 							string dbg = e.Message;
 							DoOnMainThread.ExecuteOnMainThread.Enqueue(() =>
 							{
-								Dbg.Log("Exeption - " + dbg);	
+								Debug.Log("Exeption - " + dbg);	
 							});
                     	}
 
@@ -451,7 +451,7 @@ public class ParseBridge : MonoBehaviour {
 		}
 		catch(Exception e)
 		{
-			Dbg.LogException(e);
+			Debug.LogException(e);
 		}
     }
 
@@ -881,7 +881,7 @@ public class ParseBridge : MonoBehaviour {
 		} //top try
 		catch(Exception e)
 		{
-			Dbg.LogException(e);
+			Debug.LogException(e);
 		}
 	}
 

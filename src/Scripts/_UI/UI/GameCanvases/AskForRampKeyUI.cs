@@ -67,7 +67,7 @@ public class AskForRampKeyUI : CanvasWindow
 		}
 		catch (System.Exception ex)
 		{
-			Dbg.LogException(ex);
+			Debug.LogException(ex);
 		}
 
 		GetComponent<AnimationGroup>().PlayAnimation("SendPressed", false, true, false, SendButtonPressedAnimationEnd, null, false);

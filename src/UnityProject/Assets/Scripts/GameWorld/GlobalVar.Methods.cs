@@ -147,7 +147,7 @@ public static partial class GlobalVar
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
         return false;

@@ -171,7 +171,7 @@ public class MessageUI : MonoBehaviour
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
         else if (type == FacebookRequestType.RampKeyAquired)
@@ -185,7 +185,7 @@ public class MessageUI : MonoBehaviour
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
         else if (type == FacebookRequestType.DailyGift)
@@ -199,7 +199,7 @@ public class MessageUI : MonoBehaviour
             }
             catch (Exception e)
             {
-                Dbg.LogException(e);
+                Debug.LogException(e);
             }
         }
 
@@ -319,13 +319,13 @@ public class MessageUI : MonoBehaviour
                         {
                             GameStateSaver.current.savedProperties.rampInfo.unlockKeys[friendID] = (int)requestValue;
                             SaveLoad.Save();
-                            Dbg.Log("Ramp key accepted");
+                            Debug.Log("Ramp key accepted");
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    Dbg.Log(e.Message);
+                    Debug.Log(e.Message);
                 }
             }
             else if (type == FacebookRequestType.LikeUs)

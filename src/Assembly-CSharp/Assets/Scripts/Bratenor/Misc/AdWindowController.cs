@@ -22,7 +22,7 @@ public class AdWindowController : MonoBehaviour {
 				id = idReceived;
 				// Execute on main thread
 				DoOnMainThread.ExecuteOnMainThread.Enqueue (() => { 
-					Dbg.Log("Special pack ID received : "+id);
+					Debug.Log("Special pack ID received : "+id);
 					if(id == 0 || id == -1 || id >= Enum.GetValues(typeof(StoreController.SpecialOffer.Type)).Length) {
 						id = getLocalSpecialOfferID();
 					}

@@ -365,7 +365,7 @@ public class Tutorial : MonoBehaviour
 		}
 		catch (Exception e)
 		{
-			Dbg.Log("Fail to set landscape tutorial:\n" + e.StackTrace);
+			Debug.Log("Fail to set landscape tutorial:\n" + e.StackTrace);
 		}
 		if (arrowLockedToInterface)
 			placeArrowAnchor(currentSlideData);
@@ -406,7 +406,7 @@ public class Tutorial : MonoBehaviour
 		}
 		catch (Exception e)
 		{
-			Dbg.Log("Fail to set portrait tutorial:\n" + e.StackTrace);
+			Debug.Log("Fail to set portrait tutorial:\n" + e.StackTrace);
 		}
 		if (arrowLockedToInterface)
 			placeArrowAnchor(currentSlideData);
@@ -450,7 +450,7 @@ public class Tutorial : MonoBehaviour
 				populateLvl31(board);
 				break;
 			default:
-				Dbg.Log("Nista za strpati na tablu");
+				Debug.Log("Nista za strpati na tablu");
 				break;
 		}
 	}
@@ -532,7 +532,7 @@ public class Tutorial : MonoBehaviour
         }
         catch
         {
-            Dbg.LogError("Nece TOT da se prikaze, kaze null mu je cloverMatrix");
+            Debug.LogError("Nece TOT da se prikaze, kaze null mu je cloverMatrix");
         }
 	}
 
@@ -618,7 +618,7 @@ public class Tutorial : MonoBehaviour
 		}
 		catch
 		{
-			Dbg.LogError("empty list");
+			Debug.LogError("empty list");
 		}
 	}
 
@@ -704,7 +704,7 @@ public class Tutorial : MonoBehaviour
 
 		showShadowEvent = null;
 		showShadowEvent += showTutorialPanel;
-		Dbg.LogError("There is no shadow panel for this slide! Please assign one\n" + e.StackTrace);
+		Debug.LogError("There is no shadow panel for this slide! Please assign one\n" + e.StackTrace);
 	}
 
 	#region Animations
@@ -758,7 +758,7 @@ public class Tutorial : MonoBehaviour
 				}
 				catch (NullReferenceException nre)
 				{
-					Dbg.Log("Puklo. El nema spriterend najvrv " + nre.StackTrace);
+					Debug.Log("Puklo. El nema spriterend najvrv " + nre.StackTrace);
 				}
 			}
 			yield return new WaitForEndOfFrame();
@@ -791,7 +791,7 @@ public class Tutorial : MonoBehaviour
 		}
 		catch (Exception ex)
 		{
-			Dbg.Log(ex.Message);
+			Debug.Log(ex.Message);
 			yield break;
 		}
 		for (int i = 0; i < rend.Length; ++i)
@@ -826,7 +826,7 @@ public class Tutorial : MonoBehaviour
 				}
 				catch (NullReferenceException nre)
 				{
-					Dbg.Log("Puklo. El nema spriterend najvrv " + nre.StackTrace);
+					Debug.Log("Puklo. El nema spriterend najvrv " + nre.StackTrace);
 				}
 			}
 			yield return new WaitForEndOfFrame();
@@ -873,7 +873,7 @@ public class Tutorial : MonoBehaviour
 			string key = getStringKey(instance.currentLevel, instance.currentStep, false, textBoxLayout.showButton);
 			textBoxLayout.buttonText = LocalisationController.getStringForCurrentLanguage(key);
 		}
-		catch (NullReferenceException){ Dbg.LogError("No button text here"); }
+		catch (NullReferenceException){ Debug.LogError("No button text here"); }
 
 		if (isLandscape)
 			instance.setToLandscape();
@@ -1018,7 +1018,7 @@ public class Tutorial : MonoBehaviour
 		}
 		else
 		{
-			Dbg.Log("No arrow in this Level");
+			Debug.Log("No arrow in this Level");
 		}
 		yield return null;
 	}
@@ -1064,7 +1064,7 @@ public class Tutorial : MonoBehaviour
 			}
 			catch (ArgumentException e)
 			{
-				Dbg.Log("No such skin.\n" + e.StackTrace);
+				Debug.Log("No such skin.\n" + e.StackTrace);
 			}
 
 			skeletonAnimation.skeleton.SetToSetupPose();
@@ -1182,7 +1182,7 @@ public class Tutorial : MonoBehaviour
 		}
 		catch (NullReferenceException e)
 		{
-			Dbg.Log("Superclover tutorial: " + e.StackTrace);
+			Debug.Log("Superclover tutorial: " + e.StackTrace);
 		}
 		finally
 		{

@@ -150,7 +150,7 @@ public class InviteGiftFriends : WindowContent, WindowWithTabs
         }
         else
         {
-            Dbg.LogError("Can't connect to Facebook");
+            Debug.LogError("Can't connect to Facebook");
             WindowsManager.CloseThanOpenWindow(WindowType.SynchronizationError);
         }
     }
@@ -372,7 +372,7 @@ public class InviteGiftFriends : WindowContent, WindowWithTabs
         }
         catch (System.Exception ex)
         {
-            Dbg.LogException(ex);
+            Debug.LogException(ex);
         }
 
         WindowsManager.PlayAnimation("SendPressed", this.SendButtonPressedAnimationEnd);

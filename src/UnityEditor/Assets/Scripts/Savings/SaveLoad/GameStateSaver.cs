@@ -147,7 +147,7 @@ public class GameStateSaver
                         onUserSearchListenerFirstLogin(objectId, fbID, success, retryCount), fbID);
                 }catch(System.Exception e){
                     MapUI.OpenDisconnectedFromInternetOnMapLoad = true;
-                    Dbg.LogException(e);
+                    Debug.LogException(e);
                 }
             }
         }
@@ -163,7 +163,7 @@ public class GameStateSaver
                         ParseBridge.Instance.isUserAlreadyInDatabase((string objectId, bool success) =>
                         onUserSearchListenerNewLogin(objectId, fbID, success, retryCount), fbID);
                     }catch(System.Exception e){
-                        Dbg.LogException(e);
+                        Debug.LogException(e);
                     }
                 }
             }
@@ -280,7 +280,7 @@ public class GameStateSaver
                             field.SetValue(mergeProperties, getBetterScoreManager((List<int>)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(savedProperties),
                                 (List<int>)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties)));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -291,7 +291,7 @@ public class GameStateSaver
                             field.SetValue(mergeProperties, getBetterAwardsManager((List<int>)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(savedProperties),
                                 (List<int>)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties)));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -301,7 +301,7 @@ public class GameStateSaver
                         try {
                             field.SetValue(mergeProperties, (typeof(SavedGamesProperties).GetField(field.Name)).GetValue(savedProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -322,7 +322,7 @@ public class GameStateSaver
                                                (byte)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties)));
                             }
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -334,7 +334,7 @@ public class GameStateSaver
                             || (bool)typeof(SavedGamesProperties).GetField(field.Name).GetValue(backUpProperties)
                             || (bool)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -346,7 +346,7 @@ public class GameStateSaver
                             && (bool)typeof(SavedGamesProperties).GetField(field.Name).GetValue(backUpProperties)
                             && (bool)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -358,7 +358,7 @@ public class GameStateSaver
                                                                                                    (Dictionary<string, int>)typeof(SavedGamesProperties).GetField(field.Name).GetValue(backUpProperties),
                                                                                                    (Dictionary<string, int>)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties)));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -370,7 +370,7 @@ public class GameStateSaver
                                                (int)typeof(SavedGamesProperties).GetField(field.Name).GetValue(backUpProperties) +
                                                (int)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -380,7 +380,7 @@ public class GameStateSaver
                         try {
                             field.SetValue(mergeProperties, (typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -390,7 +390,7 @@ public class GameStateSaver
                         try {
                             field.SetValue(mergeProperties, (typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -402,7 +402,7 @@ public class GameStateSaver
                                                                               (RampBlockData)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(backUpProperties),
                                                                               (RampBlockData)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties)));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -413,7 +413,7 @@ public class GameStateSaver
                             field.SetValue(mergeProperties, mergeLivesSent((Dictionary<string, System.DateTime>)typeof(SavedGamesProperties).GetField(field.Name).GetValue(savedProperties),
                                                                            (Dictionary<string, System.DateTime>)typeof(SavedGamesProperties).GetField(field.Name).GetValue(onlineProperties)));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -426,7 +426,7 @@ public class GameStateSaver
                                     ? (System.DateTime)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(savedProperties)
                                     : (System.DateTime)(typeof(SavedGamesProperties).GetField(field.Name)).GetValue(onlineProperties)));
                         } catch (System.Exception e) {
-                            Dbg.Log(field.Name + " unsuccessfull sync " + e.Message);
+                            Debug.Log(field.Name + " unsuccessfull sync " + e.Message);
                             return false;
                         }
 
@@ -440,7 +440,7 @@ public class GameStateSaver
                                 }
                             ));
                         } catch (System.Exception) {
-                            Dbg.Log(field.Name + " unsuccessfull sync");
+                            Debug.Log(field.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -458,7 +458,7 @@ public class GameStateSaver
                                                (int)typeof(SavedGamesProperties).GetProperty(property.Name).GetValue(backUpProperties, null) +
                                                (int)typeof(SavedGamesProperties).GetProperty(property.Name).GetValue(onlineProperties, null)), null);
                         } catch (System.Exception) {
-                            Dbg.Log(property.Name + " unsuccessfull sync");
+                            Debug.Log(property.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -468,7 +468,7 @@ public class GameStateSaver
                         try {
                             property.SetValue(mergeProperties, (typeof(SavedGamesProperties).GetProperty(property.Name)).GetValue(savedProperties, null), null);
                         } catch (System.Exception) {
-                            Dbg.Log(property.Name + " unsuccessfull sync");
+                            Debug.Log(property.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -478,7 +478,7 @@ public class GameStateSaver
                         try {
                             property.SetValue(mergeProperties, (typeof(SavedGamesProperties).GetProperty(property.Name)).GetValue(onlineProperties, null), null);
                         } catch (System.Exception) {
-                            Dbg.Log(property.Name + " unsuccessfull sync");
+                            Debug.Log(property.Name + " unsuccessfull sync");
                             return false;
                         }
 
@@ -491,7 +491,7 @@ public class GameStateSaver
                                     ? (System.DateTime)(typeof(SavedGamesProperties).GetProperty(property.Name)).GetValue(savedProperties, null)
                                     : (System.DateTime)(typeof(SavedGamesProperties).GetProperty(property.Name)).GetValue(onlineProperties, null)), null);
                         } catch (System.Exception) {
-                            Dbg.Log(property.Name + " unsuccessfull sync");
+                            Debug.Log(property.Name + " unsuccessfull sync");
                             return false;
                         }
 

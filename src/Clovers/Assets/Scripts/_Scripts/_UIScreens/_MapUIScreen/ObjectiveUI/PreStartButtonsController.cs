@@ -335,7 +335,7 @@ public class PreStartButtonsController : MonoBehaviour
         }
         else
         {
-            Dbg.LogError(string.Format("{0} count is < 0", button.name.Remove(0, 17)));
+            Debug.LogError(string.Format("{0} count is < 0", button.name.Remove(0, 17)));
         }
     }
 
