@@ -8,10 +8,10 @@ public class RepositionCardInfos : MonoBehaviour {
     public Transform swineyPortrait;
     
 	void Update () {
-        if (Camera.main == null)
+        if (ReferenceEquals(null, Camera.current))
             return;
         
-        float screenRatio = Camera.main.aspect;
+        float screenRatio = Camera.current.aspect;
 
         if (screenRatio >= 1f)
         {

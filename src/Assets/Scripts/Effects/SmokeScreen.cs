@@ -18,10 +18,7 @@ namespace TOT.Effects
 		// Use this for initialization
 		void Start ()
 		{
-			Camera cam = ReferenceEquals (null, Camera.current) ? Camera.main : Camera.current;
-			if (cam != null) {
-				lastAr = cam.aspect;
-			}
+			lastAr = Camera.current.aspect;
 
 		}
 
@@ -133,10 +130,10 @@ namespace TOT.Effects
 
 		void Update ()
 		{
-			if (Camera.main == null) {
+			if (ReferenceEquals (null, Camera.current)) {
 				return;
 			}
-			float ar = Camera.main.aspect;
+			float ar = Camera.current.aspect;
 			if (ar != lastAr) {
 				lastAr = ar;
 				print (ar);
