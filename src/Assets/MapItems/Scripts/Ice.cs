@@ -10,8 +10,8 @@ public class Ice : MonoBehaviour {
 		get { return animationSkelet.AnimationName; }
 		set {
 
-			animationSkelet.state.SetAnimation(0, value, false);
 			animationSkelet.Reset();
+			animationSkelet.state.SetAnimation(0, value, false);
 			animationSkelet.state.Complete += new Spine.AnimationState.CompleteDelegate(checkIfIceCrashIsFinishedAndDestroy);
 		}
 	}
@@ -29,7 +29,7 @@ public class Ice : MonoBehaviour {
 
 	public void idleIceLayerAnimation()
 	{
-		iceAnimation = GlobalVar.ICE_ANIMATIONS[2];
+		iceAnimation = GlobalVar.ICE_ANIMATIONS[0];
 	}
 	
 	public void popIceAnimation(byte layers)

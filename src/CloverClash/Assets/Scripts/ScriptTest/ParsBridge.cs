@@ -1075,17 +1075,17 @@ public class ParseBridge : MonoBehaviour {
 		ParseQuery<ParseObject> query = ParseObject.GetQuery("CloverClashEntry").WhereEqualTo("objectId",ParseId).Select(field);
 		T temp = output;
 		query.FirstAsync().ContinueWith(t => {
-			ParseObject pO = t.Result;
-			
 			if (t.Exception != null)
 			{
 				temp = default(T);
 			}
 			else
 			{
+				ParseObject pO = t.Result;
 				temp = pO.Get<T>(field);
 			}
-		});
+		}).Wait();
+		output = temp;
 	}
 	
 	public void DeleteFromDatabase(string ParseId, string field)
